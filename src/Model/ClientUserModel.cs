@@ -1,0 +1,9 @@
+namespace BalancePubLib.Model
+{
+    /// <summary>
+    /// Has no members.
+    /// </summary>
+    class ClientUserModel
+    {
+    }
+}
