@@ -1,6 +1,4 @@
-using EVMETOR.ExControls;
 using Newtonsoft.Json;
-using BalancePubLib.Results;
 using BalancePubLib.Model;
 using BalancePubLib.Model.Request;
 using BalancePubLib.Model.Response;
@@ -16,8 +14,6 @@ using System.IO.Ports;
 using System.Runtime.InteropServices;
 using System.Data.SQLite;
 using Microsoft.Win32;
-using BalancePubLib.FastJSON;
-using BalancePubLib.BLL.SocketServers;
 using System.Net.NetworkInformation;
 
 namespace BalancePubLib.BLL

@@ -1,6 +1,5 @@
 using BalancePubLib.Enums;
 using BalancePubLib.Model;
-using BalancePubLib.Results;
 
 namespace BalancePubLib.BLL
 {

@@ -9,7 +9,7 @@ using BalancePubLib.Model.Request;
 using BalancePubLib.Model;
 using BalancePubLib.Model.Response;
 using BalancePubLib.Enums;
-using BalancePubLib.DAL.SqlLiteDal;
+using static BalancePubLib.DAL.SqlLiteDal;
 using BalancePubLib.Common;
 using System.Collections.Generic;
 using BalancePubLib.BLL;
@@ -314,7 +314,7 @@ namespace BalancePubLib.BLL
                     }
                 }
 
-                if (loginResult.AbnormalType > AbnormalTypeEnum.None)
+                if (loginResult.AbnormalType > ClientOperatorAbnormal.UnKnown)
                 {
                     this.Delete(tenantCode, operatorCode);
                 }

@@ -1,4 +1,4 @@
-using BalancePubLib.DAL.SqlLiteDal;
+using static BalancePubLib.DAL.SqlLiteDal;
 using BalancePubLib.Model;
 using System;
 using System.Collections.Generic;
@@ -103,7 +103,7 @@ namespace BalancePubLib.BLL
         {
             // Single quotes are doubled so the id cannot end the SQL literal early; a null id is
             // searched as an empty string.
-            DataTable dt = SqlLiteHelper.ExcuteSql(string.Format("select * from ScaleTransTaskDetails where TransferTaskId='{0}'", (taskId ?? string.Empty).Replace("'", "''")));
+            DataTable dt = ExcuteSql(string.Format("select * from ScaleTransTaskDetails where TransferTaskId='{0}'", (taskId ?? string.Empty).Replace("'", "''")));
             if (dt != null && dt.Rows.Count > 0)
             {
                 return true;

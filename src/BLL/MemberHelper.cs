@@ -7,7 +7,7 @@ using System;
 using System.Text;
 using System.Windows.Forms;
 using Model;
-using static Model.MemberDto;
+using Model.MemberDto;
 
 public class MemberHelper
 {

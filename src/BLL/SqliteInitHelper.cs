@@ -1614,7 +1614,7 @@ namespace BalancePubLib.BLL
                 string commandText = @"select sql from sqlite_master where name={0} and type='table'";
                 // The table name is passed as an argument to the helper's {0} placeholder instead
                 // of being pasted into the text.
-                object sResult = SqlLiteDal.SqlLiteHelper.GetSingle(commandText, tableName);
+                object sResult = SqlLiteDal.GetSingle(commandText, tableName);
                 if (sResult != null && !sResult.Equals(System.DBNull.Value))
                 {
                     sSQL = sResult.ToString();

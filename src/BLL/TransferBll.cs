@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using BalancePubLib.DAL.SqlLiteDal;
+using static BalancePubLib.DAL.SqlLiteDal;
 using BalancePubLib.Model;
 using BalancePubLib.Model.Request;
 using BalancePubLib.Model.Response;

@@ -11,7 +11,7 @@ namespace BalancePubLib.Common
         /// Logs go under the application base folder, not the working directory, so a changed
         /// current directory does not move them.
         /// </summary>
-        readonly static string _path = AppDomain.CurrentDomain.SetupInformation.ApplicationBase + "\\Log";
+        internal readonly static string _path = AppDomain.CurrentDomain.SetupInformation.ApplicationBase + "\\Log";
         /// <summary>
         /// One lock for every log type, so writes from different threads never interleave within a
         /// file.

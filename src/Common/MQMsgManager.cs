@@ -1,5 +1,5 @@
 using BalancePubLib.BLL;
-using BalancePubLib.DAL.SqlLiteDal;
+using static BalancePubLib.DAL.SqlLiteDal;
 using BalancePubLib.Enums;
 using BalancePubLib.Model;
 using BalancePubLib.Model.Request;

@@ -34,5 +34,18 @@ namespace BalancePubLib.Enums
         ScoreSetting = 21,
         WMOrder = 22,
         ItemDetails = 23,
+        /// <summary>
+        /// 推送消息中使用的名称，与上面的值相同
+        /// </summary>
+        TransferNo = TransferScaleSheet,
+        ItemBrand = Brand,
+        ItemAddendum = BranchPrice,
+        MemberCategory = MemberCategoris,
+        /// <summary>
+        /// 促销方案、促销方案明细、其他（暂不处理）
+        /// </summary>
+        Promotion_Plan = 24,
+        Promotion_Plan_Detail = 25,
+        Other = 99,
     }
 }

@@ -1,4 +1,4 @@
-using EvmetorCloud.Client.Model;
+using System.ComponentModel.DataAnnotations.Schema;
 
 namespace BalancePubLib.Model
 {

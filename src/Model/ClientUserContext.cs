@@ -1,5 +1,5 @@
 using BalancePubLib.BLL;
-using BalancePubLib.DAL.SqlLiteDal;
+using static BalancePubLib.DAL.SqlLiteDal;
 using BalancePubLib.Model.Response;
 using System;
 using System.Collections.Generic;
@@ -7,7 +7,6 @@ using System.Data;
 using System.Linq;
 using System.Linq.Expressions;
 using System.Reflection;
-using System.Web.Mvc;
 using System.Drawing;
 namespace BalancePubLib.Model
 {
@@ -49,7 +48,7 @@ namespace BalancePubLib.Model
                 }
                 // Settings load from the database only once a tenant is known and only until
                 // Successed is set; before login only the host fallbacks below run.
-                if (SqlLiteHelper.SqlLiteHelper != null && SqlLiteHelper.SqlLiteHelper.TenantId > 0 && !_current.Successed)
+                if (SqlLiteHelper != null && SqlLiteHelper.TenantId > 0 && !_current.Successed)
                 { 
                     if (_current.Sale == null)
                     {
@@ -125,7 +124,7 @@ namespace BalancePubLib.Model
                 }
                 // Last fallback reads the address straight from the database when no other source
                 // gave one.
-                if (SqlLiteHelper.SqlLiteHelper!=null && string.IsNullOrEmpty(_current.Host.BackApiAddress))//兼容未关闭前保持服务API失效问题（
+                if (SqlLiteHelper!=null && string.IsNullOrEmpty(_current.Host.BackApiAddress))//兼容未关闭前保持服务API失效问题（
                 {
                     _current.Host.BackApiAddress = Get<Model.HostParam, string>(f => f.BackApiAddress, true);
                 }

@@ -2,9 +2,7 @@
 
 using System;
 using BalancePubLib.BLL;
-using BalancePubLib.Model.Result;
 using BalancePubLib.Model.Request;
-using BalancePubLib.Model.Result.Master;
 
 #endregion
 

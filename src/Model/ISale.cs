@@ -1,6 +1,5 @@
+using BalancePubLib.Model.Response;
 using BalancePubLib.Enums;
-using SissCloud.Client.Model;
-using SissCloud.Client.Rabbit.Receive;
 
 namespace BalancePubLib.Model
 {

@@ -15,6 +15,10 @@ namespace BalancePubLib.Model
         FailedLogin = 3,
         Successed = 4,
         /// <summary>
+        /// 在线（不低于此值即可调用接口），与Successed相同
+        /// </summary>
+        OnlineWithOutlineData = Successed,
+        /// <summary>
         /// 失败-未获取机构和机器号信息
         /// </summary>
         FailedGetClientInfo = 5,

@@ -13,5 +13,9 @@ namespace BalancePubLib.Model
         /// 账号密码登录
         /// </summary>
         Normal = 1,
+        /// <summary>
+        /// 按操作员ID登录
+        /// </summary>
+        USER = 2,
     }
 }

@@ -1,4 +1,3 @@
-using SissCloud.WebApi.Client.Common.Request;
 
 namespace BalancePubLib.Model
 {

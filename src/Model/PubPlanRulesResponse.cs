@@ -1,4 +1,4 @@
-using SissCloud.WebApi.Client.Common.Response;
+using BalancePubLib.Model.Response;
 
 namespace BalancePubLib.Model
 {

@@ -1,5 +1,3 @@
-using SissCloud.WebApi.Client.Common.Request;
-
 namespace BalancePubLib.Model
 {
     /// <summary>
@@ -11,19 +9,6 @@ namespace BalancePubLib.Model
         {
             return @"client/clientitems/PubPlans";
         }
-        /// <summary>
-        /// 数组
-        /// </summary>
-        public int[] Ids { get; set; }
-        /// <summary>
-        /// 数量
-        /// </summary>
-        public int RequestCount { get; set; }
-   
-        /// <summary>
-        /// 起始ID
-        /// </summary>
-        public int StartId { get; set; }
     }
     
 }

@@ -1,5 +1,4 @@
-using SissCloud.Client.Common;
-using SissCloud.WebApi.Client.Common.Response;
+using BalancePubLib.Model.Response;
 using System;
 using System.Collections.Generic;
 

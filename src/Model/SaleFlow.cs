@@ -1,5 +1,5 @@
+using BalancePubLib.Model.Response;
 using BalancePubLib.Enums;
-using EvmetorCloud.Client.Model;
 using System.Collections.Generic;
 
 namespace BalancePubLib.Model

@@ -1,4 +1,3 @@
-using BalancePubLib.Helpers;
 
 namespace BalancePubLib.Model
 {

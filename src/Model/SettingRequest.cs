@@ -1,4 +1,3 @@
-using BalancePubLib.Helpers;
 using BalancePubLib.Model.Request;
 
 namespace BalancePubLib.Model

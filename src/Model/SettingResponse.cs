@@ -1,4 +1,3 @@
-using BalancePubLib.Helpers;
 using BalancePubLib.Model.Response;
 using System;
 using System.Collections.Generic;

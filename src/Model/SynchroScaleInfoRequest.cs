@@ -1,4 +1,3 @@
-using BalancePubLib.Helpers;
 using BalancePubLib.Model.Request;
 
 namespace BalancePubLib.Model
@@ -9,8 +8,6 @@ namespace BalancePubLib.Model
     public class SynchroScaleInfoRequest : ApiRequest
     {
         public long BranchId { get; set; }
-
-        public string TenantCode { get; set; }
     }
 
 

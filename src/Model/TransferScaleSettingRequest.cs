@@ -9,8 +9,6 @@ namespace BalancePubLib.Model
     {
         public long BranchId { get; set; }
 
-        public string TenantCode { get; set; }
-
         /// <summary>
         /// Only the barcode type is an int; the other layout values are carried as strings.
         /// </summary>
