@@ -9,7 +9,7 @@ if ! dotnet build tests/BalancePubLib.Tests -c Release -nologo -v q; then
 fi
 runner="${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
 out=$(mktemp)
-mono "$runner" tests/BalancePubLib.Tests/bin/Release/net48/BalancePubLib.Tests.dll -parallel none 2>&1 | tee "$out"
+mono "$runner" tests/BalancePubLib.Tests/bin/Release/net48/BalancePubLib.Tests.dll -parallel none -noshadow 2>&1 | tee "$out"
 summary=$(grep -E "Total: [0-9]+, Errors: [0-9]+, Failed: [0-9]+, Skipped: [0-9]+" "$out" | tail -n 1)
 rm -f "$out"
 total=$(echo "$summary" | sed -E 's/.*Total: ([0-9]+).*/\1/')

@@ -263,7 +263,7 @@ namespace BalancePubLib.BLL
         {
             // Walks copies so the check does not fail if another thread changes the lists
             // meanwhile.
-            foreach(TransferModel model in taskWaitExcute.ToArray())
+            foreach(TransferModel model in transferData.listWaitExcute.ToArray())
             {
                 foreach (TransferTaskModel transferTask in model.TransferTasks.ToArray())
                 {

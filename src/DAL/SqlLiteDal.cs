@@ -66,6 +66,10 @@ namespace BalancePubLib.DAL
         /// </summary>
         private static Queue _sqlLiteAsyncQueue = new Queue();
         /// <summary>
+        /// 最近一次启动的延迟执行任务
+        /// </summary>
+        private static Task _layzingTask;
+        /// <summary>
         /// 初始化创建本地数据库和空表
         /// </summary>
         /// <returns></returns>
@@ -82,8 +86,7 @@ namespace BalancePubLib.DAL
             sqliteInitHelper.CreateIndex();
             sqliteInitHelper.CreatePubIDataTables();
             sqliteInitHelper.UpdateSql();
-            // Always returns false, even after a successful initialization.
-            return false;
+            return true;
         }
 
         /// <summary>
@@ -184,7 +187,7 @@ namespace BalancePubLib.DAL
             if ((!wait && _sqlLiteAsyncQueue.Count > 0) || _sqlLiteAsyncQueue.Count > 200)
             {
                 IDbTransaction tran = null;
-                TaskHelper.StartNewTask(Task.Factory, System.Reflection.MethodBase.GetCurrentMethod(), () =>
+                _layzingTask = TaskHelper.StartNewTask(Task.Factory, System.Reflection.MethodBase.GetCurrentMethod(), () =>
                 {
                     try
                     {
@@ -256,6 +259,14 @@ namespace BalancePubLib.DAL
                     }
                 });
             }
+        }
+
+        /// <summary>
+        /// 等待最近一次延迟执行完成
+        /// </summary>
+        protected static void WaitLayzing()
+        {
+            _layzingTask?.Wait();
         }
 
         #endregion
@@ -576,7 +587,7 @@ namespace BalancePubLib.DAL
         /// <param name="sql"></param>
         /// <param name="objs"></param>
         /// <returns></returns>
-        private static SQLiteParameter[] SetSQLiteParameters(ref string sql, params object[] objs)
+        protected static SQLiteParameter[] SetSQLiteParameters(ref string sql, params object[] objs)
         {
             if (objs == null || objs.Length <= 0)
             {

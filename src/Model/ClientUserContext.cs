@@ -44,7 +44,7 @@ namespace BalancePubLib.Model
                 // instance.
                 if (_current == null)
                 {
-                    _current = new ClientUserContext() { Account = new ClientParamAccount(), Successed = false };
+                    _current = new ClientUserContext() { Account = new ClientParamAccount(), Host = new HostParam(), Successed = false };
                 }
                 // Settings load from the database only once a tenant is known and only until
                 // Successed is set; before login only the host fallbacks below run.
@@ -58,8 +58,6 @@ namespace BalancePubLib.Model
                     {
                         _current.Sale.ClientCode = Get<ClientParamSale, string>(f => f.ClientCode);
                     }
-                    // Host can still be null here on the first pass because it is only created
-                    // further down, so this line would throw in that case.
                     if (string.IsNullOrEmpty(_current.Host.PassportAddress) && string.IsNullOrEmpty(_current.Host.ShakehandsPassportAddress))
                     {
                         _current.Host.PassportAddress = Get<Model.HostParam, string>(f => f.PassportAddress, true);
@@ -90,8 +88,7 @@ namespace BalancePubLib.Model
                     // later calls.
                     _current.Successed = true;
                 }
-                // Host is created after the tenant block, so the address fallbacks below always
-                // have an object.
+                // Host is also created here when Current was replaced through the setter.
                 if (_current.Host == null)
                 {
                     _current.Host = new HostParam();

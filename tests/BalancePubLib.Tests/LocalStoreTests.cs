@@ -1,0 +1,99 @@
+using System;
+using System.Data;
+using System.Data.SQLite;
+using System.Linq;
+using BalancePubLib.BLL;
+using BalancePubLib.DAL;
+using BalancePubLib.Model;
+using BalancePubLib.Model.Response;
+using Xunit;
+
+namespace BalancePubLib.Tests
+{
+    [Collection("LocalStore")]
+    public class LocalStoreTests
+    {
+        public LocalStoreTests()
+        {
+            Assert.True(SqlLiteDal.InitSQLite());
+            SqlLiteDal.SqlLiteHelper.TenantId = 1001;
+        }
+
+        [Fact]
+        public void InitSQLite_CreatesTablesAndCanRunAgain()
+        {
+            Assert.True(SqlLiteDal.InitSQLite());
+            Assert.True(SqlLiteDal.TestLite(SqlLiteDal.GetConnectStr()));
+            foreach (var table in new[] { "SysParms", "BreakPoint", "Operators", "LoginLogs", "ScaleInformations", "PosMenuClickStatistics", "Categories", "Items", "TransferInfo", "ScaleTransTask", "ScaleTransTaskDetails", "t_pub_plan_rule" })
+            {
+                Assert.Equal(1L, SqlLiteDal.GetSingle("select count(*) from sqlite_master where type='table' and name={0}", table));
+            }
+            // 升级字段
+            var columns = SqlLiteDal.ExcuteSql("PRAGMA table_info(ScaleInfo)");
+            Assert.Contains(columns.Rows.Cast<DataRow>(), r => r["name"].ToString() == "ScaleCode");
+        }
+
+        [Fact]
+        public void ClientUserContext_KeepsParametersPerTenantAndTenantFree()
+        {
+            ClientUserContext.Set<ClientParamSale, string>(f => f.ClientCode, "C01");
+            Assert.Equal("C01", ClientUserContext.Get<ClientParamSale, string>(f => f.ClientCode));
+            Assert.Equal("C01", ClientUserContext.Get<ClientParamSale>().ClientCode);
+            SqlLiteDal.SqlLiteHelper.TenantId = 1002;
+            Assert.Null(ClientUserContext.Get<ClientParamSale>().ClientCode);
+            Assert.Equal("", ClientUserContext.Get<ClientParamSale, string>(f => f.ClientCode));
+
+            var account = new ClientParamAccount { IsOffLineLogin = true, OnlineLoginStatus = OnlineLoginStatus.FailedLogin, LoginType = PosLoginType.Normal, LastLoginBranch = "7" };
+            ClientUserContext.SetAsync<ClientParamAccount>(account, true);
+            ClientUserContext.SetSyncCommit();
+            SqlLiteDal.SqlLiteHelper.TenantId = 1001;
+            var back = ClientUserContext.Get<ClientParamAccount>(true);
+            Assert.True(back.IsOffLineLogin);
+            Assert.False(back.IsPayFor);
+            Assert.Equal(OnlineLoginStatus.FailedLogin, back.OnlineLoginStatus);
+            Assert.Equal(PosLoginType.Normal, back.LoginType);
+            Assert.Equal("7", ClientUserContext.Get<ClientParamAccount, string>(f => f.LastLoginBranch, true));
+            Assert.Equal("", ClientUserContext.Get<HostParam, string>(f => f.RabbitPushServer, true));
+        }
+
+        [Fact]
+        public void DeferredQueue_LandsAfterLayzingCommit()
+        {
+            var key = "Lazy" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            SqlLiteDal.SqlLiteHelper.SetSysParmAsync(key, "v1", "Settings");
+            Assert.Equal("none", SqlLiteDal.SqlLiteHelper.GetSysParm(key, "none", false));
+            SqlLiteDal.SqlLiteHelper.LayzingCommit();
+            Assert.Equal("v1", SqlLiteDal.SqlLiteHelper.GetSysParm(key));
+        }
+
+        [Fact]
+        public void MenuClick_SecondClickSameDayCounts()
+        {
+            ClientUserContext.Current.User = new LoginResponse { TenantId = 3003 };
+            SqlLiteDal.ExcuteSQL("delete from PosMenuClickStatistics");
+            FuncHelper.InsertOrUpdateLocalMenuClick(MenuClickEnum.Login, "first");
+            FuncHelper.InsertOrUpdateLocalMenuClick(MenuClickEnum.Login, "second");
+            var rows = SqlLiteDal.ExcuteSql("select * from PosMenuClickStatistics where TenantId=3003");
+            Assert.Single(rows.Rows.Cast<DataRow>());
+            Assert.Equal(2L, Convert.ToInt64(rows.Rows[0]["ClickCount"]));
+            Assert.Equal("独立传称工具登录", rows.Rows[0]["MenuName"]);
+        }
+
+        [Fact]
+        public void DeleteDataMonthAgo_RemovesOnlyOldRows()
+        {
+            SqlLiteDal.ExcuteSQL("delete from ScaleTransTask");
+            SqlLiteDal.ExcuteSQL("delete from ScaleTransTaskDetails");
+            foreach (var task in new[] { (11, DateTime.Now.AddDays(-40)), (12, DateTime.Now) })
+            {
+                SqlLiteDal.ExecuteSql("insert into ScaleTransTask(TransferId,TransferTaskId,CreateDate,Status) values(1,@Id,@Date,'0')", new[] { new SQLiteParameter("@Id", task.Item1), new SQLiteParameter("@Date", task.Item2) });
+                SqlLiteDal.ExecuteSql("insert into ScaleTransTaskDetails(TransferId,TransferTaskId,ItemNo) values(1,@Id,'001')", new[] { new SQLiteParameter("@Id", task.Item1) });
+            }
+
+            SqlLiteDal.SqlLiteHelper.DeleteDataMonthAgo();
+
+            Assert.Equal(12L, Convert.ToInt64(SqlLiteDal.GetSingle("select group_concat(TransferTaskId) from ScaleTransTask")));
+            Assert.Equal(12L, Convert.ToInt64(SqlLiteDal.GetSingle("select group_concat(TransferTaskId) from ScaleTransTaskDetails")));
+        }
+    }
+}
