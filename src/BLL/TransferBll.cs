@@ -97,9 +97,9 @@ namespace BalancePubLib.BLL
                             if (response.Vendors?.Count > 0)
                             {
                                 SqlLiteHelper.ImportVendors(response.Vendors);
-                                // The configuration's StartId becomes the Id of the last vendor in
-                                // this page that has a positive Id.
-                                setting.DownConfiguration.StartId = response.Vendors.FindLast(f => f.Id > 0).Id;
+                                // The next page starts after the last vendor in this page that has
+                                // a positive Id.
+                                request.StartId = response.Vendors.FindLast(f => f.Id > 0).Id;
                             }
                         }
                         if (response == null) break;
@@ -226,9 +226,7 @@ namespace BalancePubLib.BLL
                             if (response.ItemColors?.Count > 0)
                             {
                                 SqlLiteHelper.ImportItemColors(response.ItemColors);
-                                // The StartId written here lands on the shared d1 object, so the
-                                // sizes and payments steps also see it.
-                                setting.DownConfiguration.StartId = response.ItemColors.FindLast(f => f.Id > 0).Id;
+                                request.StartId = response.ItemColors.FindLast(f => f.Id > 0).Id;
                             }
                         if (response == null) break;
                     } while (response.Count == request.RequestCount);
@@ -244,7 +242,7 @@ namespace BalancePubLib.BLL
                             if (response.ItemSizes?.Count > 0)
                             {
                                 SqlLiteHelper.ImportItemSizes(response.ItemSizes);
-                                setting.DownConfiguration.StartId = response.ItemSizes.FindLast(f => f.Id > 0).Id;
+                                request.StartId = response.ItemSizes.FindLast(f => f.Id > 0).Id;
                             }
                         if (response == null) break;
                     } while (response.Count == request.RequestCount);
@@ -341,8 +339,7 @@ namespace BalancePubLib.BLL
         public List<DownSetting> GetDownList()
         {
             LogHelper.WriteErrorLog($"下载设备：{GloabConfig.IsAndroid}");
-            // d1 is one object shared by colours, sizes and payments. Anything Down writes into it
-            // is visible to all three.
+            // d1 is one object shared by colours, sizes and payments.
             var d1 = new DownloadRequest()
             {
                 StartId = 0,

@@ -1,6 +1,8 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Data;
+using System.Linq;
 using System.Data.SQLite;
 using BalancePubLib.BLL;
 using BalancePubLib.Model;
@@ -239,6 +241,274 @@ namespace BalancePubLib.DAL
         public void DeleteLocalMenuClick(int days)
         {
             Execute("delete from PosMenuClickStatistics where LastClickDate<{0}", DateTime.Now.AddDays(days));
+        }
+
+        #endregion
+
+        #region 资料下载
+
+        /// <summary>
+        /// 获取表的断点时间戳，没有时为0（全量下载）
+        /// </summary>
+        public long GetBreakPointTimestamp(string tableName)
+        {
+            return GetBreakPoint(tableName, "Timestamp");
+        }
+
+        /// <summary>
+        /// 获取表的断点已删除最大ID
+        /// </summary>
+        public long GetBreakPointDeleteId(string tableName)
+        {
+            return GetBreakPoint(tableName, "MaxDeleteId");
+        }
+
+        public void ImportItemCategories(List<CategoryDto> categories, List<long> deleteData, bool isFull, long timestamp, long maxDeleteId)
+        {
+            Import("Categories", categories, deleteData, isFull, timestamp, maxDeleteId);
+        }
+
+        public void ImportItemBrands(List<BrandDto> list, List<long> deleteData, bool isFull, long timestamp, long maxDeleteId)
+        {
+            Import("Brands", list, deleteData, isFull, timestamp, maxDeleteId);
+        }
+
+        public void ImportVendors(List<VendorDto> vendors)
+        {
+            Import("Vendors", vendors);
+        }
+
+        public void ImportItemMultcodes(List<ItemMultcodeIncDto> list, List<long> deleteData, bool isFull, long timestamp, long maxDeleteId)
+        {
+            Import("ItemMultcodes", list, deleteData, isFull, timestamp, maxDeleteId);
+        }
+
+        public void ImportItemColors(List<ItemColor> list)
+        {
+            Import("ItemColors", list);
+        }
+
+        public void ImportItemSizes(List<ItemSize> list)
+        {
+            Import("ItemSizes", list);
+        }
+
+        /// <summary>
+        /// 导入促销单及其商品明细
+        /// </summary>
+        public void ImportPubPlans(List<PubPlanSheetDto> list, List<long> deleteData, bool isFull, long timestamp)
+        {
+            Import("PubPlanSheets", list, deleteData, isFull, timestamp, 0, tran =>
+            {
+                DeleteByIds(tran, "PubPlanDetailBs2", "MasterId", deleteData);
+                foreach (PubPlanSheetDto plan in list ?? new List<PubPlanSheetDto>())
+                {
+                    ImportRows(tran, "PubPlanDetailBs2", plan.DetailBs);
+                }
+            });
+        }
+
+        /// <summary>
+        /// 删除促销单及其商品明细
+        /// </summary>
+        public void DeletePubPlans(List<long> ids)
+        {
+            WithSqliteTrans(tran =>
+            {
+                DeleteByIds(tran, "PubPlanSheets", "Id", ids);
+                DeleteByIds(tran, "PubPlanDetailBs2", "MasterId", ids);
+            });
+        }
+
+        public void ImportPubPlanRules(List<PlanRules> rules)
+        {
+            Import("t_pub_plan_rule", rules);
+        }
+
+        /// <summary>
+        /// 导入商品（删除的商品同时删除其多码和门店价格）
+        /// </summary>
+        public void ImportItems(List<DownLoadToolItemInfoDto> items, List<long> deletedItemIds, bool isFull, long timestamp)
+        {
+            Import("Items", items, deletedItemIds, isFull, timestamp, 0, tran =>
+            {
+                DeleteByIds(tran, "ItemMultcodes", "ItemId", deletedItemIds);
+                DeleteByIds(tran, "ItemAddendums", "MasterId", deletedItemIds);
+            }, "Code=ItemCode", "Name=ItemName");
+        }
+
+        /// <summary>
+        /// 导入当前门店的商品价格
+        /// </summary>
+        public void ImportItemAddendums(List<DownLoadToolItemAddendumsDto> list, bool isFull, long timestamp)
+        {
+            Import("ItemAddendums", list, null, isFull, timestamp, 0);
+        }
+
+        public void ImportPayments(List<Payments> list)
+        {
+            Import("Payments", list);
+        }
+
+        public void ImportPosClients(List<PosClients> list)
+        {
+            Import("PosClients", list);
+        }
+
+        public void ImportScoreSettings(List<ScoreSettings> list)
+        {
+            Import("ScoreSettings", list);
+        }
+
+        public void ImportScoreWayDetails(List<ScoreWayDetail> list)
+        {
+            Import("ScoreWayDetail", list);
+        }
+
+        public void ImportMemberCategories(List<MemberCategories> list)
+        {
+            Import("MemberCategories", list);
+        }
+
+        public void ImportOperators(List<Operators> list)
+        {
+            Import("Operators", list);
+        }
+
+        private long GetBreakPoint(string tableName, string column)
+        {
+            object value = GetSingle(string.Format("select {0} from BreakPoint where TenantId=@TenantId and TableName=@TableName", column), new[]
+            {
+                new SQLiteParameter("@TenantId", TenantId),
+                new SQLiteParameter("@TableName", tableName),
+            });
+            return value == null || value == DBNull.Value ? 0 : Convert.ToInt64(value);
+        }
+
+        /// <summary>
+        /// 不带断点的导入（插入或替换）
+        /// </summary>
+        private void Import(string table, IEnumerable rows)
+        {
+            WithSqliteTrans(tran => ImportRows(tran, table, rows));
+        }
+
+        /// <summary>
+        /// 带断点的导入：全量时先清空当前租户（门店价格为当前门店）的数据，插入或替换，删除已删除的数据，保存断点
+        /// </summary>
+        private void Import(string table, IEnumerable rows, List<long> deleteData, bool isFull, long timestamp, long maxDeleteId, ExecuteSqlAction more = null, params string[] renames)
+        {
+            WithSqliteTrans(tran =>
+            {
+                if (isFull)
+                {
+                    ExecuteSql(string.Format("delete from {0} where TenantId=@TenantId{1}", table, table == "ItemAddendums" ? " and BranchId=@BranchId" : ""), new[]
+                    {
+                        new SQLiteParameter("@TenantId", TenantId),
+                        new SQLiteParameter("@BranchId", BranchId),
+                    }, tran);
+                }
+                ImportRows(tran, table, rows, renames);
+                DeleteByIds(tran, table, table == "ItemAddendums" ? "MasterId" : "Id", deleteData);
+                more?.Invoke(tran);
+                ExecuteSql("delete from BreakPoint where TenantId={0} and TableName={1}", tran, TenantId, table);
+                ExecuteSql("insert into BreakPoint(TenantId,TableName,Timestamp,MaxDeleteId) values({0},{1},{2},{3})", tran, TenantId, table, timestamp, maxDeleteId);
+            });
+        }
+
+        /// <summary>
+        /// 按表的字段插入或替换行：字段取同名属性（忽略大小写和下划线，renames 形如 "Code=ItemCode"），
+        /// 缺少的 TenantId/BranchId 取当前值，其余缺少的非空字段取 0 或空字符串
+        /// </summary>
+        private void ImportRows(SQLiteTransaction tran, string table, IEnumerable rows, params string[] renames)
+        {
+            if (rows == null)
+            {
+                return;
+            }
+            DataTable columns = new DataTable();
+            new SQLiteDataAdapter(new SQLiteCommand(string.Format("PRAGMA table_info({0})", table), tran.Connection, tran)).Fill(columns);
+            var names = columns.Rows.Cast<DataRow>().Select(f => f["name"].ToString()).ToList();
+            string sql = string.Format("insert or replace into {0}({1}) values({2})", table, string.Join(",", names), string.Join(",", names.Select((f, i) => "@p" + i)));
+            foreach (object row in rows)
+            {
+                var properties = new Dictionary<string, System.Reflection.PropertyInfo>();
+                foreach (var property in row.GetType().GetProperties())
+                {
+                    properties[property.Name.Replace("_", "").ToLower()] = property;
+                }
+                var parms = new List<SQLiteParameter>();
+                foreach (DataRow column in columns.Rows)
+                {
+                    string name = column["name"].ToString();
+                    string rename = renames.FirstOrDefault(f => f.StartsWith(name + "="));
+                    string key = (rename == null ? name : rename.Substring(name.Length + 1)).Replace("_", "").ToLower();
+                    object value = properties.ContainsKey(key) ? properties[key].GetValue(row, null) : null;
+                    if ((value == null || value.Equals(0L)) && (name == "TenantId" || name == "BranchId"))
+                    {
+                        value = name == "TenantId" ? TenantId : BranchId;
+                    }
+                    if (value == null && Convert.ToInt32(column["notnull"]) == 1 && column["dflt_value"] == DBNull.Value)
+                    {
+                        string type = column["type"].ToString().ToLower();
+                        value = type.Contains("char") || type.Contains("text") ? (object)"" : 0;
+                    }
+                    parms.Add(new SQLiteParameter("@p" + parms.Count, value ?? DBNull.Value));
+                }
+                ExecuteSql(sql, parms.ToArray(), tran);
+            }
+        }
+
+        private static void DeleteByIds(SQLiteTransaction tran, string table, string column, List<long> ids)
+        {
+            if (ids == null || ids.Count == 0)
+            {
+                return;
+            }
+            ExecuteSql(string.Format("delete from {0} where {1} in ({2})", table, column, string.Join(",", ids.Select((f, i) => "@id" + i))),
+                ids.Select((f, i) => new SQLiteParameter("@id" + i, f)).ToArray(), tran);
+        }
+
+        #endregion
+
+        #region 推送
+
+        /// <summary>
+        /// 删除商品及其多码和门店价格
+        /// </summary>
+        public void DeleteItems(List<long> ids)
+        {
+            WithSqliteTrans(tran =>
+            {
+                DeleteByIds(tran, "Items", "Id", ids);
+                DeleteByIds(tran, "ItemMultcodes", "ItemId", ids);
+                DeleteByIds(tran, "ItemAddendums", "MasterId", ids);
+            });
+        }
+
+        public void DeleteItemCategories(List<long> ids)
+        {
+            WithSqliteTrans(tran => DeleteByIds(tran, "Categories", "Id", ids));
+        }
+
+        public void DeleteItemBrands(List<long> ids)
+        {
+            WithSqliteTrans(tran => DeleteByIds(tran, "Brands", "Id", ids));
+        }
+
+        public void DeleteMemberCategories(List<long> ids)
+        {
+            WithSqliteTrans(tran => DeleteByIds(tran, "MemberCategories", "Id", ids));
+        }
+
+        /// <summary>
+        /// 一小时内是否刷新过资料（INI中Settings的LastRefreshTime）
+        /// </summary>
+        public bool IsExistAnHourAgoItem()
+        {
+            DateTime lastRefreshTime;
+            return DateTime.TryParse(SIIniFile.GetLocalSysParam("Settings", "LastRefreshTime", "", GloabConfig.IniFilePath), out lastRefreshTime)
+                && lastRefreshTime > DateTime.Now.AddHours(-1);
         }
 
         #endregion

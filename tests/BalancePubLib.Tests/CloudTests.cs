@@ -1,0 +1,104 @@
+using System;
+using BalancePubLib.BLL;
+using BalancePubLib.DAL;
+using BalancePubLib.Enums;
+using BalancePubLib.Model;
+using BalancePubLib.Model.MemberDto;
+using BalancePubLib.Model.Purchase;
+using Xunit;
+
+namespace BalancePubLib.Tests
+{
+    [Collection("LocalStore")]
+    public class CloudTests
+    {
+        [Fact]
+        public void OnlineLogin_ThenOfflineLoginWithSavedPassword()
+        {
+            StandIns.SignIn();
+            Assert.Equal(1001, ClientUserContext.Current.User.TenantId);
+            Assert.Equal(2001, SqlLiteDal.SqlLiteHelper.BranchId);
+            Assert.Equal(OnlineLoginStatus.Successed, ClientUserContext.CurrentAccount.OnlineLoginStatus);
+            Assert.Equal("2001", ClientUserContext.Get<ClientParamAccount, string>(f => f.LastLoginBranch, true));
+            Assert.Equal("演示生鲜超市", ClientUserContext.Get<Model.Response.LoginResponse, string>(f => f.TenantName));
+            Assert.Equal(new LoginBLL().GetEncryptPasswordForMD5(StandIns.Password), SqlLiteDal.SqlLiteHelper.GetOperatorData(1001, 2001, StandIns.OperatorCode, "").Password);
+
+            var offline = StandIns.Login(StandIns.OperatorCode, StandIns.Password, false);
+            Assert.True(offline.Success, offline.Message);
+            Assert.Equal("总店", ClientUserContext.Current.User.BranchName);
+        }
+
+        [Fact]
+        public void WrongPassword_IsRefusedOnlineAndOffline()
+        {
+            StandIns.SignIn();
+            var online = StandIns.Login(StandIns.OperatorCode, "wrong", true);
+            Assert.False(online.Success);
+            Assert.Equal("用户不存在或密码错误", online.Message);
+
+            var offline = StandIns.Login(StandIns.OperatorCode, "wrong", false);
+            Assert.False(offline.Success);
+            Assert.Equal("用户不存在或密码错误!", offline.Message);
+        }
+
+        [Fact]
+        public void ClientInfoAndCloudSettings()
+        {
+            StandIns.SignIn();
+            var login = new LoginBLL();
+            DateTime serverDate = DateTime.MinValue;
+            string errorMessage = "";
+            Assert.True(login.GetClientInfo(ref serverDate, ref errorMessage), errorMessage);
+            Assert.Equal(DateTime.Today, serverDate.Date);
+            Assert.Equal("2.0.0.0", login.ToolLowestVersion(ToolType.ElectronicScale2));
+            Assert.NotNull(login.GetRotationChart());
+        }
+
+        [Fact]
+        public void GetSystemParamRemote_StoresScaleSettings()
+        {
+            StandIns.SignIn();
+            var savedIni = GloabConfig.IniFilePath;
+            var savedTool = GloabConfig.ToolType;
+            GloabConfig.IniFilePath = System.IO.Path.GetTempFileName();
+            GloabConfig.ToolType = ToolType.ElectronicScale2;
+            try
+            {
+                new LoginBLL().GetSystemParamRemote();
+                Assert.Equal("3", SqlLiteDal.SqlLiteHelper.GetSysParm("pos_plu_freshqty"));
+                Assert.Equal("22", SqlLiteDal.SqlLiteHelper.GetSysParm("pos_plu_freshno"));
+                Assert.Equal("1", GloabConfig.GetLocalSysParam("Settings", "IsUseSpecialPrice", "", GloabConfig.IniFilePath));
+                Assert.Equal("3", ClientUserContext.CurrentScaleElectronic.PosPluFreshQty);
+            }
+            finally
+            {
+                GloabConfig.IniFilePath = savedIni;
+                GloabConfig.ToolType = savedTool;
+            }
+        }
+
+        [Fact]
+        public void MemberQuery_DecodesSavingAmount()
+        {
+            StandIns.SignIn();
+            var helper = new MemberHelper();
+            var response = helper.GetMemberInfo(new MemberGetRequest { CardNo = "880001" });
+            Assert.Equal(0, response.Code);
+            Assert.Equal(150.50m, MemberHelper.MemberSavingAmountEncrypt(response.Member.SavingRemainAmt));
+            Assert.Equal(0m, MemberHelper.MemberSavingAmountEncrypt(""));
+            Assert.Equal(1, helper.GetMemberInfo(new MemberGetRequest { CardNo = "000000" }).Code);
+        }
+
+        [Fact]
+        public void StockSheetQueries()
+        {
+            StandIns.SignIn();
+            var helper = new PurchaseHelper();
+            var list = helper.GetStockSheetListQuery(new GetStockSheetListRequest { PageNumber = 1, PageSize = 1, BranchId = "2001" });
+            Assert.Equal(2, list.TotalCount);
+            Assert.Single(list.StockSheetList);
+            var details = helper.GetStockSheetDetailListQuery(new GetStockSheetDetailListRequest { MasterId = 7001 });
+            Assert.Equal(2, details.Details.Count);
+        }
+    }
+}
