@@ -1,10 +1,11 @@
 #!/usr/bin/env bash
-# 构建库、替代件和测试，启动云端与条码秤替代件，在 Mono 下运行 xunit 测试；最后一行输出 "N passed, N failed"。
-# RabbitMQ 需已启动（bash start-rabbitmq.sh）。
+# 构建库、替代件和测试，启动 RabbitMQ、云端与条码秤替代件，在 Mono 下运行 xunit 测试；
+# 最后一行输出 "N passed, N failed"。
 set -u
 cd "$(dirname "$0")"
 export MONO_IOMAP=all
 fail() { echo "0 passed, 1 failed"; exit 1; }
+bash start-rabbitmq.sh || fail
 for project in tests/BalancePubLib.Tests stubs/CloudStandIn stubs/ScaleStandIn; do
     dotnet build "$project" -c Release -nologo -v q || fail
 done
