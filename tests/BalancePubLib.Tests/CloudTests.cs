@@ -26,6 +26,9 @@ namespace BalancePubLib.Tests
             var offline = StandIns.Login(StandIns.OperatorCode, StandIns.Password, false);
             Assert.True(offline.Success, offline.Message);
             Assert.Equal("总店", ClientUserContext.Current.User.BranchName);
+
+            new LoginBLL().Delete(StandIns.TenantCode, StandIns.OperatorCode);
+            Assert.Null(SqlLiteDal.SqlLiteHelper.GetOperatorData(1001, 2001, StandIns.OperatorCode, ""));
         }
 
         [Fact]

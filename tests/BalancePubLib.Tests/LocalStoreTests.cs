@@ -34,6 +34,26 @@ namespace BalancePubLib.Tests
         }
 
         [Fact]
+        public void SqlLiteDal_ReadsAndWritesWithPlaceholdersAndTransactions()
+        {
+            SqlLiteDal.ExcuteSQL("delete from ItemColors");
+            SqlLiteDal.WithSqliteTrans(tran => SqlLiteDal.ExecuteSql("insert into ItemColors(Id,TenantId,Code,Name,Type) values({0},{1},{2},{3},{4})", tran, 1, 1001, "01", "红", 2));
+            Assert.Throws<InvalidOperationException>(() => SqlLiteDal.WithSqliteTrans(tran =>
+            {
+                SqlLiteDal.ExecuteSql("insert into ItemColors(Id,TenantId,Code,Name) values({0},{1},{2},{3})", tran, 2, 1001, "02", "蓝");
+                throw new InvalidOperationException();
+            }));
+
+            var colors = SqlLiteDal.GetList<ItemColor>("select * from ItemColors where TenantId={0}", 1001);
+            Assert.Single(colors);
+            Assert.Equal((byte?)2, colors[0].Type);
+            Assert.Equal("红", SqlLiteDal.GetModel<ItemColor>("select * from ItemColors where Code={0}", "01").Name);
+            Assert.Null(SqlLiteDal.GetModel<ItemColor>("select * from ItemColors where Code={0}", "99"));
+            // 有参数但语句中没有占位符
+            Assert.Throws<Exception>(() => SqlLiteDal.GetSingle("select count(*) from ItemColors", 1));
+        }
+
+        [Fact]
         public void ClientUserContext_KeepsParametersPerTenantAndTenantFree()
         {
             ClientUserContext.Set<ClientParamSale, string>(f => f.ClientCode, "C01");
