@@ -175,6 +175,11 @@ namespace BalancePubLib.BLL
                         }
                         if (response == null) break;
                     } while (response.Total > response.Count);
+                    if (response != null)
+                    {
+                        //记录资料刷新时间，供定时下载判断一小时内是否刷新过
+                        SIIniFile.SetLocalSysParam("Settings", "LastRefreshTime", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), GloabConfig.IniFilePath);
+                    }
                 }
                 if (setting.DownType.Equals(typeof(DownLoadToolItemAddendumsResponse)))
                 {

@@ -128,22 +128,22 @@ namespace BalancePubLib.Common
                             case (int)PushDataType.Category:    //类别
                                 this.HandleMsgCategory(group.ToList());
                                 break;
-                            case (int)PushDataType.ItemBrand:    //品牌
+                            case (int)PushDataType.Brand:    //品牌
                                 this.HandleMsgBrand(group.ToList());
                                 break;
                             case (int)PushDataType.Item:  //商品
                                 this.HandleMsgItem(group.ToList());
                                 break;
-                            case (int)PushDataType.ItemAddendum:
+                            case (int)PushDataType.BranchPrice:
                                 this.HandleMsgItemAddendums(group.ToList());
                                 break;
                             case (int)PushDataType.Promotion:   //促销
                                 this.HandleMsgPromotion(group.ToList());
                                 break;
-                            case (int)PushDataType.TransferNo:  //传秤单
+                            case (int)PushDataType.TransferScaleSheet:  //传秤单
                                 this.HandleMsg(group.ToList());
                                 break;
-                            case (int)PushDataType.MemberCategory:  //会员类别
+                            case (int)PushDataType.MemberCategoris:  //会员类别
                                 this.HandleMsgMemberCategory(group.ToList());
                                 break;
                             case (int)PushDataType.ScoreSetting:  //积分设置

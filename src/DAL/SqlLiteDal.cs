@@ -66,7 +66,7 @@ namespace BalancePubLib.DAL
         /// </summary>
         private static Queue _sqlLiteAsyncQueue = new Queue();
         /// <summary>
-        /// 最近一次启动的延迟执行任务
+        /// 尚未完成的延迟执行任务
         /// </summary>
         private static Task _layzingTask;
         /// <summary>
@@ -187,7 +187,7 @@ namespace BalancePubLib.DAL
             if ((!wait && _sqlLiteAsyncQueue.Count > 0) || _sqlLiteAsyncQueue.Count > 200)
             {
                 IDbTransaction tran = null;
-                _layzingTask = TaskHelper.StartNewTask(Task.Factory, System.Reflection.MethodBase.GetCurrentMethod(), () =>
+                Task flush = TaskHelper.StartNewTask(Task.Factory, System.Reflection.MethodBase.GetCurrentMethod(), () =>
                 {
                     try
                     {
@@ -258,11 +258,13 @@ namespace BalancePubLib.DAL
                         catch { }
                     }
                 });
+                // 之前尚未完成的执行可能已取走本次的结束标记，等待时一并等待
+                _layzingTask = _layzingTask == null || _layzingTask.IsCompleted ? flush : Task.WhenAll(_layzingTask, flush);
             }
         }
 
         /// <summary>
-        /// 等待最近一次延迟执行完成
+        /// 等待已启动的延迟执行全部完成
         /// </summary>
         protected static void WaitLayzing()
         {

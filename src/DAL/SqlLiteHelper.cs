@@ -205,13 +205,16 @@ namespace BalancePubLib.DAL
         #region 清理
 
         /// <summary>
-        /// 切换门店时清除本地资料和传秤数据
+        /// 切换门店时清除本地资料和传秤数据，失败时抛出异常
         /// </summary>
         public void DeleteData()
         {
-            SqliteTran(@"delete from Categories; delete from Brands; delete from Vendors; delete from Items; delete from ItemMultcodes;
-                delete from ItemColors; delete from ItemSizes; delete from ItemAddendums; delete from PubPlanSheets; delete from t_pub_plan_rule;
-                delete from BreakPoint; delete from TransferInfo; delete from ScaleTransTask; delete from ScaleTransTaskDetails; delete from ScaleInfo;");
+            if (!SqliteTran(@"delete from Categories; delete from Brands; delete from Vendors; delete from Items; delete from ItemMultcodes;
+                delete from ItemColors; delete from ItemSizes; delete from ItemAddendums; delete from PubPlanSheets; delete from PubPlanDetailBs2; delete from t_pub_plan_rule;
+                delete from BreakPoint; delete from TransferInfo; delete from ScaleTransTask; delete from ScaleTransTaskDetails; delete from ScaleInfo;"))
+            {
+                throw new ApplicationException("清除本地资料失败");
+            }
         }
 
         /// <summary>
@@ -300,6 +303,10 @@ namespace BalancePubLib.DAL
         {
             Import("PubPlanSheets", list, deleteData, isFull, timestamp, 0, tran =>
             {
+                if (isFull)
+                {
+                    ExecuteSql("delete from PubPlanDetailBs2 where TenantId=@TenantId", new[] { new SQLiteParameter("@TenantId", TenantId) }, tran);
+                }
                 DeleteByIds(tran, "PubPlanDetailBs2", "MasterId", deleteData);
                 foreach (PubPlanSheetDto plan in list ?? new List<PubPlanSheetDto>())
                 {

@@ -35,13 +35,6 @@ namespace BalancePubLib.Enums
         WMOrder = 22,
         ItemDetails = 23,
         /// <summary>
-        /// 推送消息中使用的名称，与上面的值相同
-        /// </summary>
-        TransferNo = TransferScaleSheet,
-        ItemBrand = Brand,
-        ItemAddendum = BranchPrice,
-        MemberCategory = MemberCategoris,
-        /// <summary>
         /// 促销方案、促销方案明细、其他（暂不处理）
         /// </summary>
         Promotion_Plan = 24,

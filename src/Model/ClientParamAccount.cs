@@ -1,3 +1,5 @@
+using System.ComponentModel.DataAnnotations.Schema;
+
 namespace BalancePubLib.Model
 {
     /// <summary>
@@ -8,21 +10,25 @@ namespace BalancePubLib.Model
         /// <summary>
         /// 是否离线
         /// </summary>
+        [NotMapped]
         public bool IsOffLine { get; set; }
 
         /// <summary>
         /// 在线登录状态
         /// </summary>
+        [NotMapped]
         public OnlineLoginStatus OnlineLoginStatus { get; set; }
 
         /// <summary>
         /// 是否离线登录
         /// </summary>
+        [NotMapped]
         public bool IsOffLineLogin { get; set; }
 
         /// <summary>
         /// 登录成功后是否已重新加载
         /// </summary>
+        [NotMapped]
         public bool IsLoginSuccessReset { get; set; }
 
         /// <summary>

@@ -23,9 +23,12 @@ namespace BalancePubLib.Tests
             Assert.Equal("演示生鲜超市", ClientUserContext.Get<Model.Response.LoginResponse, string>(f => f.TenantName));
             Assert.Equal(new LoginBLL().GetEncryptPasswordForMD5(StandIns.Password), SqlLiteDal.SqlLiteHelper.GetOperatorData(1001, 2001, StandIns.OperatorCode, "").Password);
 
+            // 重启后离线登录：上次在线登录的状态不带过来
+            ClientUserContext.Current = null;
             var offline = StandIns.Login(StandIns.OperatorCode, StandIns.Password, false);
             Assert.True(offline.Success, offline.Message);
             Assert.Equal("总店", ClientUserContext.Current.User.BranchName);
+            Assert.NotEqual(OnlineLoginStatus.Successed, ClientUserContext.CurrentAccount.OnlineLoginStatus);
 
             new LoginBLL().Delete(StandIns.TenantCode, StandIns.OperatorCode);
             Assert.Null(SqlLiteDal.SqlLiteHelper.GetOperatorData(1001, 2001, StandIns.OperatorCode, ""));
@@ -42,6 +45,30 @@ namespace BalancePubLib.Tests
             var offline = StandIns.Login(StandIns.OperatorCode, "wrong", false);
             Assert.False(offline.Success);
             Assert.Equal("用户不存在或密码错误!", offline.Message);
+        }
+
+        [Fact]
+        public void UnreachablePlatform_FailsHandshakeAndLogin()
+        {
+            StandIns.SignIn();
+            var platform = typeof(ApiAddress).GetField(nameof(ApiAddress.DEFINITIZED_PLATFORM_API_ADDRESS));
+            var saved = platform.GetValue(null);
+            platform.SetValue(null, "http://127.0.0.1:1/platform/");
+            try
+            {
+                var login = new LoginBLL();
+                string errorMessage = "";
+                Assert.NotEqual(0, login.ShankeHands(StandIns.TenantCode, "1002", ref errorMessage).Code);
+                // 本地没有该操作员时离线登录先握手，握手失败则登录失败
+                login.Delete(StandIns.TenantCode, "1002");
+                var result = login.LoginRequest(PosLoginType.Normal, StandIns.TenantCode, 0, "1002", "abc", false);
+                Assert.False(result.Success);
+                Assert.NotEmpty(result.Message);
+            }
+            finally
+            {
+                platform.SetValue(null, saved);
+            }
         }
 
         [Fact]

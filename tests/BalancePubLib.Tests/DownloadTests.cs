@@ -43,6 +43,20 @@ namespace BalancePubLib.Tests
             Assert.Equal(2, Count("PubPlanDetailBs2 where MasterId=901"));
             Assert.Equal(2, Count("t_pub_plan_rule"));
             Assert.True(SqlLiteDal.SqlLiteHelper.GetBreakPointTimestamp("Items") > 0);
+            Assert.True(SqlLiteDal.SqlLiteHelper.IsExistAnHourAgoItem());
+        }
+
+        [Fact]
+        public void BranchChange_ClearsTheLocalData()
+        {
+            FullDownload();
+            var result = StandIns.Login("1003", StandIns.Password, true);
+            Assert.True(result.Success, result.Message);
+            Assert.Equal(2002, SqlLiteDal.SqlLiteHelper.BranchId);
+            foreach (string table in new[] { "Categories", "Items", "ItemAddendums", "PubPlanSheets", "PubPlanDetailBs2", "BreakPoint" })
+            {
+                Assert.Equal(0, Count(table));
+            }
         }
 
         [Fact]

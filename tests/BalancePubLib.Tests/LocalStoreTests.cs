@@ -63,14 +63,13 @@ namespace BalancePubLib.Tests
             Assert.Null(ClientUserContext.Get<ClientParamSale>().ClientCode);
             Assert.Equal("", ClientUserContext.Get<ClientParamSale, string>(f => f.ClientCode));
 
-            var account = new ClientParamAccount { IsOffLineLogin = true, OnlineLoginStatus = OnlineLoginStatus.FailedLogin, LoginType = PosLoginType.Normal, LastLoginBranch = "7" };
+            var account = new ClientParamAccount { IsOutOfValidDate = true, LoginType = PosLoginType.Normal, LastLoginBranch = "7" };
             ClientUserContext.SetAsync<ClientParamAccount>(account, true);
             ClientUserContext.SetSyncCommit();
             SqlLiteDal.SqlLiteHelper.TenantId = 1001;
             var back = ClientUserContext.Get<ClientParamAccount>(true);
-            Assert.True(back.IsOffLineLogin);
+            Assert.True(back.IsOutOfValidDate);
             Assert.False(back.IsPayFor);
-            Assert.Equal(OnlineLoginStatus.FailedLogin, back.OnlineLoginStatus);
             Assert.Equal(PosLoginType.Normal, back.LoginType);
             Assert.Equal("7", ClientUserContext.Get<ClientParamAccount, string>(f => f.LastLoginBranch, true));
             Assert.Equal("", ClientUserContext.Get<HostParam, string>(f => f.RabbitPushServer, true));

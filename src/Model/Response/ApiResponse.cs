@@ -8,9 +8,9 @@ namespace BalancePubLib.Model.Response
     public class ApiResponse
     {
         /// <summary>
-        /// 返回码：0成功，1失败
+        /// 返回码：0成功，1失败（未收到应答时为失败）
         /// </summary>
-        public int Code { get; set; }
+        public int Code { get; set; } = 1;
 
         /// <summary>
         /// 返回消息
