@@ -30,9 +30,13 @@ namespace CloudStandIn
             });
         }
 
+        // 平台消息：只给归属、显示方式、发布范围与请求相同，且限制范围与请求有交集的消息
         public static Reply MessageList(CloudState state, JObject body)
         {
-            JArray list = new JArray(state.Array("Messages"));
+            long[] limits = (body["LimitRang"] as JArray ?? new JArray()).Select(Util.L).ToArray();
+            JArray list = new JArray(state.Array("Messages").Where(m => Util.L(m["MsgBelong"]) == Util.L(body["MsgBelong"])
+                && Util.L(m["MsgShowType"]) == Util.L(body["MsgShowType"]) && Util.L(m["ReleaseRang"]) == Util.L(body["ReleaseRang"])
+                && (m["LimitRang"] as JArray ?? new JArray()).Select(Util.L).Any(limits.Contains)));
             return Reply.Ok(new JObject { ["code"] = 0, ["data"] = new JObject { ["List"] = list } });
         }
 

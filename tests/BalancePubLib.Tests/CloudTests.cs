@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using BalancePubLib.BLL;
 using BalancePubLib.DAL;
 using BalancePubLib.Enums;
@@ -81,7 +82,9 @@ namespace BalancePubLib.Tests
             Assert.True(login.GetClientInfo(ref serverDate, ref errorMessage), errorMessage);
             Assert.Equal(DateTime.Today, serverDate.Date);
             Assert.Equal("2.0.0.0", login.ToolLowestVersion(ToolType.ElectronicScale2));
-            Assert.NotNull(login.GetRotationChart());
+            var messages = login.GetRotationChart().List;
+            Assert.Equal(new[] { "系统维护通知", "新功能上线" }, messages.Select(f => f.Title));
+            Assert.Equal("upload/message/2.png", messages[1].ImageUrl);
         }
 
         [Fact]

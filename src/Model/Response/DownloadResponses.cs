@@ -174,5 +174,39 @@ namespace BalancePubLib.Model.Response
     /// </summary>
     public class MessageManagerResponse
     {
+        public List<MessageDto> List { get; set; }
+    }
+
+    /// <summary>
+    /// 平台消息（轮播图）
+    /// </summary>
+    public class MessageDto
+    {
+        public long Id { get; set; }
+
+        /// <summary>
+        /// 标题
+        /// </summary>
+        public string Title { get; set; }
+
+        /// <summary>
+        /// 内容
+        /// </summary>
+        public string Content { get; set; }
+
+        /// <summary>
+        /// 图片地址
+        /// </summary>
+        public string ImageUrl { get; set; }
+
+        /// <summary>
+        /// 链接地址
+        /// </summary>
+        public string LinkUrl { get; set; }
+
+        /// <summary>
+        /// 发布时间
+        /// </summary>
+        public string ReleaseTime { get; set; }
     }
 }
