@@ -21,12 +21,11 @@ namespace CloudStandIn
             }
             string shakehands = (string)tenant["Code"] + "\t" + Util.RandomHex(8);
             state.Handshakes[shakehands] = (string)tenant["Code"];
-            JObject op = parts.Length > 1 ? CloudState.Operators(tenant).FirstOrDefault(o => (string)o["Code"] == parts[1]) : null;
             string host = "http://127.0.0.1:" + Program.Port + "/";
             return Reply.Ok(new JObject
             {
                 ["Code"] = 0, ["Shakehands"] = shakehands, ["HostName"] = host + "api/", ["LoginHostName"] = host + "passport/",
-                ["RabbitPushServer"] = "", ["ProductType"] = "", ["HexOperatorId"] = op == null ? "" : Util.L(op["Id"]).ToString("x")
+                ["RabbitPushServer"] = "", ["ProductType"] = ""
             });
         }
 
@@ -64,7 +63,7 @@ namespace CloudStandIn
             }
             JObject branch = CloudState.Branch(tenant, Util.L(op["BranchId"])) ?? new JObject();
             string tenantKey = Util.RandomHex(8), loginCode = Util.RandomHex(8);
-            state.Sessions[tenantKey + "|" + loginCode] = new Session { Tenant = tenant, Branch = branch, Operator = op };
+            state.Sessions[tenantKey + "|" + loginCode] = new Session { Tenant = tenant, Branch = branch };
             DateTime validDate;
             bool outOfDate = DateTime.TryParse((string)tenant["ValidDate"], out validDate) && validDate.Date < DateTime.Today;
             return Reply.Ok(new JObject

@@ -14,7 +14,7 @@ namespace CloudStandIn
     // 登录后的会话
     public class Session
     {
-        public JObject Tenant, Branch, Operator;
+        public JObject Tenant, Branch;
     }
 
     // 数据文件与内存中的状态（会话、握手、任务状态）

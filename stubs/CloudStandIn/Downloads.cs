@@ -9,11 +9,11 @@ using Newtonsoft.Json.Linq;
 
 namespace CloudStandIn
 {
-    // 资料下载（DownloadApi）：普通名返回 JSON；"zlib" 前缀名按 ReponseType 压缩
+    // 资料下载（DownloadApi）：普通名返回 JSON；"zlib" 前缀名返回 zlib 压缩的 JSON；只给会话所属租户（及门店）的行
     public static class Downloads
     {
         // 接口名 → 数据列表、计算方式、应答里的列表字段
-        // inc：时间戳增量；total：时间戳增量带 Total；start：按 StartId；all：全部；ops：操作员；none：无数据
+        // inc：时间戳增量；total：时间戳增量带 Total；start：按 StartId；all：全部；ops：操作员
         private static readonly string[][] Table =
         {
             new[] { "client/clientitems/categories", "Categories", "inc", "Categories" },
@@ -32,7 +32,6 @@ namespace CloudStandIn
             new[] { "client/clientmember/scorewaydetail", "ScoreWayDetail", "all", "ScoreWayDetail" },
             new[] { "client/clientmember/membercategories", "MemberCategories", "all", "Categories" },
             new[] { "client/clientsystem/operators", "", "ops", "Operators" },
-            new[] { "client/clientsystem/sysparms", "", "none", "" },
         };
 
         public static Reply Handle(CloudState state, string api, JObject body)
@@ -46,17 +45,14 @@ namespace CloudStandIn
             }
             Session session = state.CheckSession(body);
             JObject json = session == null ? CloudState.LoginInvalid() : Build(state, session, entry, body);
-            if (!zlib)
-            {
-                return Reply.Ok(json);
-            }
-            byte[] packed = Util.Zlib(new UTF8Encoding(false).GetBytes(json.ToString(Formatting.None)));
-            if (Util.L(body["ReponseType"]) == 0)
-            {
-                // ZlibBase64Common：JSON 外壳；出错时不带 Base64Data
-                return Reply.Ok(session == null ? json : new JObject { ["Code"] = 0, ["Base64Data"] = Convert.ToBase64String(packed) });
-            }
-            return new Reply { Raw = packed };
+            return zlib ? new Reply { Raw = Util.Zlib(new UTF8Encoding(false).GetBytes(json.ToString(Formatting.None))) } : Reply.Ok(json);
+        }
+
+        // 会话租户的行：带 TenantId 的须为本租户，带 BranchId 的须为本门店
+        private static IEnumerable<JObject> Rows(CloudState state, Session s, string list)
+        {
+            return state.Rows(list).Children<JObject>().Where(r => (r["TenantId"] == null || Util.L(r["TenantId"]) == Util.L(s.Tenant["Id"]))
+                && (r["BranchId"] == null || Util.L(r["BranchId"]) == Util.L(s.Branch["Id"])));
         }
 
         private static JObject Build(CloudState state, Session s, string[] entry, JObject req)
@@ -66,35 +62,28 @@ namespace CloudStandIn
             int count = (int)Util.L(req["RequestCount"]);
             switch (kind)
             {
-                case "none": return o;
                 case "ops":
                     o[field] = Operators(s.Tenant);
                     return o;
                 case "all":
-                    o[field] = new JArray(state.Rows(list).Children<JObject>().Select(r => Out(state, list, r)));
+                    o[field] = new JArray(Rows(state, s, list).Select(r => Out(state, list, r)));
                     return o;
                 case "start":
-                    IEnumerable<JObject> after = state.Rows(list).Children<JObject>().Where(r => Util.L(r["Id"]) > Util.L(req["StartId"])).OrderBy(r => Util.L(r["Id"]));
+                    IEnumerable<JObject> after = Rows(state, s, list).Where(r => Util.L(r["Id"]) > Util.L(req["StartId"])).OrderBy(r => Util.L(r["Id"]));
                     JArray rows = new JArray((count > 0 ? after.Take(count) : after).Select(r => Out(state, list, r)));
                     o[field] = rows;
                     o["Count"] = rows.Count;
                     return o;
             }
 
-            // 时间戳增量：Ts > 请求 Timestamp，按 Ts、Id 排序，最多 RequestCount 条；给了 Ids 只取这些
+            // 时间戳增量：Ts > 请求 Timestamp，按 Ts、Id 排序，最多 RequestCount 条
             long since = Util.L(req["Timestamp"]);
-            HashSet<long> ids = req["Ids"] is JArray idArray && idArray.Count > 0 ? new HashSet<long>(idArray.Select(Util.L)) : null;
-            IEnumerable<JObject> scope = state.Rows(list).Children<JObject>().Where(r => ids == null || ids.Contains(Util.L(r["Id"])));
-            if (list == "ItemAddendums")
-            {
-                scope = scope.Where(r => r["BranchId"] == null || Util.L(r["BranchId"]) == Util.L(s.Branch["Id"]));
-            }
-            List<JObject> matching = scope.Where(r => Util.L(r["Ts"]) > since).OrderBy(r => Util.L(r["Ts"])).ThenBy(r => Util.L(r["Id"])).ToList();
+            List<JObject> matching = Rows(state, s, list).Where(r => Util.L(r["Ts"]) > since).OrderBy(r => Util.L(r["Ts"])).ThenBy(r => Util.L(r["Id"])).ToList();
             List<JObject> page = count > 0 ? matching.Take(count).ToList() : matching;
             // 分页未取完时，删除记录只给到本页最后的 Ts，免得时间戳越过未下载的行
             long cut = page.Count < matching.Count ? Util.L(page.Last()["Ts"]) : long.MaxValue;
             List<JObject> deleted = state.Deleted(list).Children<JObject>()
-                .Where(d => Util.L(d["Ts"]) > since && Util.L(d["Ts"]) <= cut && (ids == null || ids.Contains(Util.L(d["Id"])))).ToList();
+                .Where(d => Util.L(d["Ts"]) > since && Util.L(d["Ts"]) <= cut).ToList();
             long timestamp = page.Concat(deleted).Select(r => Util.L(r["Ts"])).DefaultIfEmpty(since).Max();
             JArray data = new JArray(page.Select(r => Out(state, list, r)));
             JArray deletedIds = new JArray(deleted.Select(d => Util.L(d["Id"])));

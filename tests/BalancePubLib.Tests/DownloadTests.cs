@@ -42,6 +42,8 @@ namespace BalancePubLib.Tests
             Assert.Equal(1, Count("PubPlanSheets"));
             Assert.Equal(2, Count("PubPlanDetailBs2 where MasterId=901"));
             Assert.Equal(2, Count("t_pub_plan_rule"));
+            // 另一租户的资料不下载
+            Assert.Equal(0, Count("Categories where Id=51") + Count("Items where Id=351") + Count("ItemAddendums where Id=851"));
             Assert.True(SqlLiteDal.SqlLiteHelper.GetBreakPointTimestamp("Items") > 0);
             Assert.True(SqlLiteDal.SqlLiteHelper.IsExistAnHourAgoItem());
         }

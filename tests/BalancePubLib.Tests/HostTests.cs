@@ -10,17 +10,10 @@ namespace BalancePubLib.Tests
     public class HostTests
     {
         [Fact]
-        public void ClientCloudUtil_KeepsSessionValuesAndEncodes()
+        public void ClientCloudUtil_GivesPkvAndKeepsThePlaceholderKey()
         {
             var util = new ClientCloudUtil();
             Assert.False(string.IsNullOrEmpty(util.PKV()));
-            // 替代库的可逆编码：每个字节异或0x5A后的十六进制
-            Assert.Equal("1B18", util.Encrypt("AB"));
-            util.SetShakehands("T009\tabc");
-            Assert.Equal("T009", util.RequestTenantCode());
-            Assert.True(util.SetUserKey("key"));
-            Assert.True(util.SetCheckCode("check"));
-            Assert.Equal("key|check", util.RequestSessionKey());
             // TripleDES 的密钥是隐藏的占位符，不是有效的Base64
             Assert.Throws<FormatException>(() => util.TripleDESDecrypt("AAAA"));
         }

@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Data.SQLite;
+using System.IO;
 using System.Linq;
 using BalancePubLib.BLL;
 using BalancePubLib.DAL;
@@ -99,7 +100,7 @@ namespace BalancePubLib.Tests
         }
 
         [Fact]
-        public void DeleteDataMonthAgo_RemovesOnlyOldRows()
+        public void DeleteDataMonthAgo_RemovesOnlyOldRowsAndLogs()
         {
             SqlLiteDal.ExcuteSQL("delete from ScaleTransTask");
             SqlLiteDal.ExcuteSQL("delete from ScaleTransTaskDetails");
@@ -108,8 +109,19 @@ namespace BalancePubLib.Tests
                 SqlLiteDal.ExecuteSql("insert into ScaleTransTask(TransferId,TransferTaskId,CreateDate,Status) values(1,@Id,@Date,'0')", new[] { new SQLiteParameter("@Id", task.Item1), new SQLiteParameter("@Date", task.Item2) });
                 SqlLiteDal.ExecuteSql("insert into ScaleTransTaskDetails(TransferId,TransferTaskId,ItemNo) values(1,@Id,'001')", new[] { new SQLiteParameter("@Id", task.Item1) });
             }
+            // 程序按启动目录下的 Log 清理日志文件
+            string folder = Path.Combine(System.Windows.Forms.Application.StartupPath, "Log");
+            Directory.CreateDirectory(folder);
+            string old = Path.Combine(folder, Guid.NewGuid().ToString("N") + ".txt"), fresh = old + ".txt";
+            File.WriteAllText(old, "");
+            File.WriteAllText(fresh, "");
+            File.SetLastWriteTime(old, DateTime.Now.AddDays(-40));
 
-            SqlLiteDal.SqlLiteHelper.DeleteDataMonthAgo();
+            new LoginBLL().DeleteDataMonthAgo();
+
+            Assert.False(File.Exists(old));
+            Assert.True(File.Exists(fresh));
+            File.Delete(fresh);
 
             Assert.Equal(12L, Convert.ToInt64(SqlLiteDal.GetSingle("select group_concat(TransferTaskId) from ScaleTransTask")));
             Assert.Equal(12L, Convert.ToInt64(SqlLiteDal.GetSingle("select group_concat(TransferTaskId) from ScaleTransTaskDetails")));

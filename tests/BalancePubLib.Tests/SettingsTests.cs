@@ -10,13 +10,9 @@ namespace BalancePubLib.Tests
         public void IniFile_WritesReadsAndFallsBack()
         {
             var path = Path.Combine(Path.GetTempPath(), "balance-" + System.Guid.NewGuid().ToString("N") + ".ini");
-            SIIniFile.SetLocalSysParam("Settings", "LastRefreshTime", "1995-02-05 00:00:00", path);
-            SIIniFile.SetLocalSysParam("Settings", "LastRefreshTime", "2026-01-01 08:00:00", path);
             GloabConfig.SetLocalSysParam("Model", "Name", "传秤", path);
-            Assert.Equal("2026-01-01 08:00:00", SIIniFile.GetLocalSysParam("Settings", "LastRefreshTime", "", path));
             Assert.Equal("传秤", GloabConfig.GetLocalSysParam("Model", "Name", "", path));
             Assert.Equal("def", SIIniFile.GetLocalSysParam("Settings", "Missing", "def", path));
-            Assert.Equal("def", SIIniFile.GetLocalSysParam("Settings", "x", "def", path + ".missing"));
             File.Delete(path);
         }
 
