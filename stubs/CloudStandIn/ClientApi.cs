@@ -30,7 +30,7 @@ namespace CloudStandIn
         private static JObject ClientInfo(CloudState state, Session s, JObject body)
         {
             // 按 GUID 找 POS，找不到用本店第一台
-            List<JObject> pos = state.Rows("PosClients").Children<JObject>().Where(p => Util.L(p["BranchId"]) == Util.L(s.Branch["Id"])).ToList();
+            List<JObject> pos = Downloads.Rows(state, s, "PosClients").ToList();
             JObject client = pos.FirstOrDefault(p => (string)p["Guid"] == (string)body["GUID"]) ?? pos.FirstOrDefault() ?? new JObject();
             DateTime now = DateTime.Now;
             return new JObject

@@ -49,7 +49,7 @@ namespace CloudStandIn
         }
 
         // 会话租户的行：带 TenantId 的须为本租户，带 BranchId 的须为本门店
-        private static IEnumerable<JObject> Rows(CloudState state, Session s, string list)
+        public static IEnumerable<JObject> Rows(CloudState state, Session s, string list)
         {
             return state.Rows(list).Children<JObject>().Where(r => (r["TenantId"] == null || Util.L(r["TenantId"]) == Util.L(s.Tenant["Id"]))
                 && (r["BranchId"] == null || Util.L(r["BranchId"]) == Util.L(s.Branch["Id"])));

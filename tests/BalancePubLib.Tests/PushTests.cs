@@ -75,7 +75,9 @@ namespace BalancePubLib.Tests
             }
             finally
             {
+                // 与程序退出时一样关闭接收和消息处理定时器，测试结束卸载时不留下运行中的定时器
                 DataService.Close();
+                MQMsgManager.Instance.Close();
             }
             Assert.False(DataService.IsRunningReceive());
         }
