@@ -81,7 +81,7 @@ namespace BalancePubLib.BLL
                     {
                         if (ClientUserContext.CurrentAccount.OnlineLoginStatus == OnlineLoginStatus.LoggingIn)
                         {
-                            Thread.Sleep(3);
+                            Thread.Sleep(3000);
                         }
                         else
                         {
@@ -94,7 +94,7 @@ namespace BalancePubLib.BLL
                         response = this.DoApiCall<T>(apiRequest, timeOut, hasHandledCustomException, out isTimeOutTemp);
                     }
                 }
-            }, string.Format("访问接口 {0}", apiAction), ExceptionHandleType.SaveLocalText, ExceptionMessageDeepness.OnlyMessage, ref errorMessage);
+            }, string.Format("访问接口 {0}", apiAction), hasHandledCustomException ? ExceptionHandleType.SaveLocalText : ExceptionHandleType.SaveLocalText | ExceptionHandleType.ThrowOut, ExceptionMessageDeepness.OnlyMessage, ref errorMessage);
             isTimeOut = isTimeOutTemp;
             if (response == null)
             {
@@ -239,7 +239,8 @@ namespace BalancePubLib.BLL
                     ClientLogger.ErrorFormat("{0}异常 - \r\n\t异常信息：{1}", operName, ex2.Message);
 
                 displayMessage = ex2.Message;
-                throw ex2;
+                if ((handleType & ExceptionHandleType.ThrowOut) == ExceptionHandleType.ThrowOut)
+                    throw;
             }
             return false;
         }

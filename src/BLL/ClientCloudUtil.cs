@@ -496,13 +496,15 @@ namespace BalancePubLib.BLL
                 Padding = PaddingMode.PKCS7
             }.CreateEncryptor();
             byte[] buffer = new ASCIIEncoding().GetBytes(strData);
-            var fromMomory = new MemoryStream();
-            var toDencrypted = new CryptoStream(fromMomory, indes, CryptoStreamMode.Write);
-            toDencrypted.Write(buffer, 0, buffer.Length);
-            toDencrypted.FlushFinalBlock();
-            result = Convert.ToBase64String(fromMomory.ToArray());
-            fromMomory.Close();
-            toDencrypted.Close();
+            using (var fromMomory = new MemoryStream())
+            using (var toDencrypted = new CryptoStream(fromMomory, indes, CryptoStreamMode.Write))
+            {
+                toDencrypted.Write(buffer, 0, buffer.Length);
+                toDencrypted.FlushFinalBlock();
+                result = Convert.ToBase64String(fromMomory.ToArray());
+                fromMomory.Close();
+                toDencrypted.Close();
+            }
             return result;
         }
         /// <summary>
@@ -518,15 +520,16 @@ namespace BalancePubLib.BLL
             tripDES.IV = Convert.FromBase64String(ClientCloudUtil.customIV);
             tripDES.Mode = CipherMode.ECB;
             tripDES.Padding = PaddingMode.PKCS7;
-            var myDesTran = tripDES.CreateDecryptor(tripDES.Key, tripDES.IV);
-            var memoryToRecipe = new MemoryStream(Convert.FromBase64String(data));
-            var toDecrypted = new CryptoStream(memoryToRecipe, myDesTran, CryptoStreamMode.Read);
-            var readToEnd = new StreamReader(toDecrypted, Encoding.ASCII);
-
-            result = readToEnd.ReadToEnd();
-            readToEnd.Close();
-            toDecrypted.Close();
-            memoryToRecipe.Close();
+            using (var myDesTran = tripDES.CreateDecryptor(tripDES.Key, tripDES.IV))
+            using (var memoryToRecipe = new MemoryStream(Convert.FromBase64String(data)))
+            using (var toDecrypted = new CryptoStream(memoryToRecipe, myDesTran, CryptoStreamMode.Read))
+            using (var readToEnd = new StreamReader(toDecrypted, Encoding.ASCII))
+            {
+                result = readToEnd.ReadToEnd();
+                readToEnd.Close();
+                toDecrypted.Close();
+                memoryToRecipe.Close();
+            }
             return result;
         }
 

@@ -24,16 +24,17 @@ namespace BalancePubLib.BLL
             byte[] key = System.Text.ASCIIEncoding.ASCII.GetBytes(KEY);
             byte[] iv = System.Text.ASCIIEncoding.ASCII.GetBytes(IV);
 
-            DESCryptoServiceProvider des = new DESCryptoServiceProvider();
-
-            MemoryStream ms = new MemoryStream();
-            CryptoStream cs = new CryptoStream(ms, des.CreateEncryptor(key, iv),CryptoStreamMode.Write);
-            StreamWriter sw = new StreamWriter(cs);
-            sw.Write(data);
-            sw.Flush();
-            cs.FlushFinalBlock();
-            sw.Flush();
-            return Convert.ToBase64String(ms.GetBuffer(), 0, (int)ms.Length);
+            using (DESCryptoServiceProvider des = new DESCryptoServiceProvider())
+            using (MemoryStream ms = new MemoryStream())
+            using (CryptoStream cs = new CryptoStream(ms, des.CreateEncryptor(key, iv),CryptoStreamMode.Write))
+            using (StreamWriter sw = new StreamWriter(cs))
+            {
+                sw.Write(data);
+                sw.Flush();
+                cs.FlushFinalBlock();
+                sw.Flush();
+                return Convert.ToBase64String(ms.GetBuffer(), 0, (int)ms.Length);
+            }
 
 
         }
@@ -61,14 +62,14 @@ namespace BalancePubLib.BLL
             {
                 return null;
             }
-            DESCryptoServiceProvider des = new DESCryptoServiceProvider();
-
-            MemoryStream ms = new MemoryStream(buffer);
+            using (DESCryptoServiceProvider des = new DESCryptoServiceProvider())
+            using (MemoryStream ms = new MemoryStream(buffer))
             /// 解密时CryptoStreamMode.Read   
-            CryptoStream cs = new CryptoStream(ms, des.CreateDecryptor(key, iv), CryptoStreamMode.Read);
-            StreamReader sr = new StreamReader(cs);
-
-            return sr.ReadToEnd();
+            using (CryptoStream cs = new CryptoStream(ms, des.CreateDecryptor(key, iv), CryptoStreamMode.Read))
+            using (StreamReader sr = new StreamReader(cs))
+            {
+                return sr.ReadToEnd();
+            }
 
         }
 

@@ -78,16 +78,20 @@ namespace BalancePubLib.BLL
                 // This sets the shared static host on HttpHelper, which changes the host for any
                 // later callers as well.
                 HttpHelper.WebApiHost = ClientUserContext.CurrentHost.BackApiAddress;
+                if (_apiHelper == null)
+                {
+                    _apiHelper = new ApiHelper(ClientUserContext.Current.User.TenantId.ToString());
+                }
                string api = HttpHelper.WebApiHost + reqParameters.GetApiName();
                _apiHelper.Request<ApiResponse>(Api.common_request, api, reqParameters, true);
             }
             catch { }
         }
         /// <summary>
-        /// Created when the type is first used, so it needs a current user at that moment. If there
-        /// is none, the type initializer throws.
+        /// Created on the first upload that has a current user; until then an upload fails inside
+        /// SendToCloud and a later one tries again.
         /// </summary>
-        private static readonly ApiHelper _apiHelper = new ApiHelper(ClientUserContext.Current.User.TenantId.ToString());
+        private static ApiHelper _apiHelper;
 
         private static readonly Queue _offlineErrorEntityQueue = new Queue();
         private static bool _offlineErrorEntityQueueIsConsuming = false;

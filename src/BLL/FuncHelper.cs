@@ -91,6 +91,7 @@ namespace BalancePubLib.BLL
                     folderKey.SetValue("GUID", machineguid, RegistryValueKind.String);
                 }
             }
+            folderKey.Close();
 
             return machineguid ?? "";
         }
@@ -309,7 +310,7 @@ namespace BalancePubLib.BLL
                 if (result < result1)
                     return -1;
             }
-            return 0;
+            return vers.Length < vers1.Length ? -1 : 0;
         }
         #endregion
 

@@ -549,7 +549,7 @@ namespace BalancePubLib.BLL
                                     SIIniFile.SetLocalSysParam("Settings", "IsUseSpecialPrice", x.Value, GloabConfig.IniFilePath);
                                     break;
                                 case "DOWN_BlanceWeightBarcodeType":
-                                    ClientUserContext.Current.DOWN_BlanceWeightBarcodeType = int.Parse(x.Value);
+                                    if (int.TryParse(x.Value, out int barcodeType)) ClientUserContext.Current.DOWN_BlanceWeightBarcodeType = barcodeType;
                                     scaleSettings.Add(new ScaleSetting { Code = "DOWN_BlanceWeightBarcodeType", Value = x.Value});
                                     break;
                                 case "DOWN_PosPluBarcode":
@@ -557,7 +557,7 @@ namespace BalancePubLib.BLL
                                     scaleSettings.Add(new ScaleSetting { Code = "DOWN_PosPluBarcode", Value = x.Value });
                                     break;
                                 case "DOWN_PluFreshNo":
-                                    ClientUserContext.Current.DOWN_PluFreshNo = int.Parse(x.Value);
+                                    if (int.TryParse(x.Value, out int freshNo)) ClientUserContext.Current.DOWN_PluFreshNo = freshNo;
                                     scaleSettings.Add(new ScaleSetting { Code = "pos_plu_freshno", Value = x.Value });
                                     break;
                                 case "DOWN_PluFreshAmtFlag":

@@ -296,8 +296,9 @@ namespace BalancePubLib.BLL
                         break;
                     }
                 }
-                catch
+                catch (Exception ex)
                 {
+                    LogHelper.WriteErrorLog("执行超时操作异常：" + ex.Message);
                     break;
                 }
             }

@@ -129,6 +129,7 @@ namespace BalancePubLib.BLL
                             BindRouteKey = $"Settings_{tenantCode}_{branchCode}",//绑定关键key
                             DataHandleFunc = (jsonData) =>
                             {
+                                HandleReceiveSettingData(jsonData, completeEvent);
                                 // A payload that does not deserialize, or that has no entities, is
                                 // dropped. The handler returns true whether or not anything was
                                 // forwarded.
@@ -171,6 +172,7 @@ namespace BalancePubLib.BLL
                             BindRouteKey = $"Settings_{tenantCode}",//绑定关键key
                             DataHandleFunc = (jsonData) =>
                             {
+                                HandleReceiveSettingData(jsonData, completeEvent);
                                 // Same filtering as the branch-scoped settings handler above; keep
                                 // the two identical.
                                 var queueData = JsonHelper.DeserializeObject<RabbitMsgModel<ScaleSetting>>(jsonData);
@@ -264,7 +266,7 @@ namespace BalancePubLib.BLL
             }
             return FuncHelper.ExceptionHandle(() =>
             {
-                completeEvent((object)null, new ClientRabbitArgs()
+                completeEvent?.Invoke((object)null, new ClientRabbitArgs()
                 {
                     Data = jsonData,
                     PushDataType = PushDataTypeEnum.Settings

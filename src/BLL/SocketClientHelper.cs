@@ -57,9 +57,10 @@ namespace BalancePubLib.BLL
                     }
 
                     clientSocket.SendTimeout = timeout;
+                    clientSocket.ReceiveTimeout = timeout;
                     // Packets go out strictly in list order. Each is followed by at least one
-                    // blocking Receive, so the next packet waits for the device's reply;
-                    // SendTimeout does not limit that wait.
+                    // blocking Receive, so the next packet waits for the device's reply, at most
+                    // timeout milliseconds.
                     foreach (var item in data)
                     {
                         clientSocket.Send(item);
@@ -97,12 +98,15 @@ namespace BalancePubLib.BLL
 
         protected static void Dispose(bool disposing)
         {
-            // Only a connected socket is shut down. The finalizer passes false and never touches
-            // the socket.
-            if (disposing && clientSocket != null && clientSocket.Connected)
+            // Only a connected socket is shut down, but every socket is closed. The finalizer passes
+            // false and never touches the socket.
+            if (disposing && clientSocket != null)
             {
-                clientSocket.Shutdown(SocketShutdown.Both);
-                Thread.Sleep(10);
+                if (clientSocket.Connected)
+                {
+                    clientSocket.Shutdown(SocketShutdown.Both);
+                    Thread.Sleep(10);
+                }
                 clientSocket.Close();
                 clientSocket.Dispose();
             }

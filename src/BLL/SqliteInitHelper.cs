@@ -1430,8 +1430,7 @@ namespace BalancePubLib.BLL
             {
                 // The rename has to come before the create. Otherwise "create table if not exists
                 // Operators" would find the old table and do nothing. Renaming also moves the old
-                // table's index, which is why the unique index can be created again under the same
-                // name.
+                // table's index, so the unique index is created again once the old table is gone.
                 SqlLiteDal.ExcuteSQL("ALTER TABLE Operators RENAME TO sqlitemanager_temp_table_20180913");
                 SqlLiteDal.ExcuteSQL(@"
                 create table if not exists Operators (
@@ -1456,6 +1455,7 @@ namespace BalancePubLib.BLL
                 SqlLiteDal.ExcuteSQL("INSERT INTO Operators(Id,TenantId,BranchId,TenantCode,BranchCode,Code,Name,Password,EmployeeId,Status,IsCashier,PosGrant,DiscountLimit,DiscountLimit,DiscountAmount,BindAccount) SELECT Id,TenantId,BranchId,TenantCode,BranchCode,Code,Name,Password,EmployeeId,Status,IsCashier,PosGrant,DiscountLimit,DiscountLimit,DiscountAmount,BindAccount FROM sqlitemanager_temp_table_20180913");
                 // The old table is dropped only after its rows have been copied into the new one.
                 SqlLiteDal.ExcuteSQL("DROP TABLE sqlitemanager_temp_table_20180913");
+                SqlLiteDal.ExcuteSQL("create unique index if not exists Index_Operators on Operators (TenantId ASC,BranchId ASC,Code ASC)");
             }
             if (!HasField("SaleTag", "OffBillInfo"))
             {

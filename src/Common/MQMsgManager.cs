@@ -173,7 +173,14 @@ namespace BalancePubLib.Common
             }
             finally
             {
-                this._timer.Change(_dueTime, -1);
+                try
+                {
+                    this._timer.Change(_dueTime, -1);
+                }
+                catch (ObjectDisposedException)
+                {
+                    //处理期间已调用Close，定时器不再继续
+                }
             }
         }
 
@@ -183,18 +190,18 @@ namespace BalancePubLib.Common
         /// <param name="rabbitMsgs"></param>
         private void HandleMsg(List<RabbitMsgModel<object>> rabbitMsgs)
         {
-            try
+            foreach (var rabbitMsg in rabbitMsgs)
             {
-                foreach (var rabbitMsg in rabbitMsgs)
+                try
                 {
                     var tlog = JsonConvert.SerializeObject(rabbitMsg);
                     LogHelper.WriteInfoLog($"处理传秤单：" + tlog);
                     SqlLiteHelper.InsertTransferNo(tlog);
                 }
-            }
-            catch (Exception ex)
-            {
-                LogHelper.WriteErrorLog("批量处理后台推送的传秤单异常，异常信息:" + ex.Message);
+                catch (Exception ex)
+                {
+                    LogHelper.WriteErrorLog("批量处理后台推送的传秤单异常，异常信息:" + ex.Message);
+                }
             }
         }
 

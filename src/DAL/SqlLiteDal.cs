@@ -61,8 +61,7 @@ namespace BalancePubLib.DAL
         /// </summary>
         private static string connectStr = "Data Source=" + dbPath + ";Emulator=True;Encoding=UTF8;";
         /// <summary>
-        /// A non-generic Queue without a lock; enqueues from callers and dequeues in the background
-        /// task touch it concurrently.
+        /// A non-generic Queue; enqueues from callers and dequeues in the background tasks lock it.
         /// </summary>
         private static Queue _sqlLiteAsyncQueue = new Queue();
         /// <summary>
@@ -147,12 +146,17 @@ namespace BalancePubLib.DAL
         /// <returns></returns>
         public static T GetModel<T>(string strSql, SQLiteParameter[] cmdParams)
         {
-            // Strings and value types come from the first column of the first row; a DBNull or
-            // null result makes this cast throw for value types.
+            // Strings and value types come from the first column of the first row, converted to T;
+            // a DBNull or null result gives the default.
             if (typeof(T).Equals(typeof(string)) ||
                 typeof(T).IsValueType)
             {
-                var result = (T)GetSingle(strSql, cmdParams);
+                var value = GetSingle(strSql, cmdParams);
+                if (value == null || value is DBNull)
+                {
+                    return default(T);
+                }
+                var result = (T)Convert.ChangeType(value, Nullable.GetUnderlyingType(typeof(T)) ?? typeof(T));
                 return result;
             }
             else
@@ -180,7 +184,10 @@ namespace BalancePubLib.DAL
                 Sql = strSql,
                 Params = parms,
             };
-            _sqlLiteAsyncQueue.Enqueue(sqlExcuteModel);
+            lock (_sqlLiteAsyncQueue)
+            {
+                _sqlLiteAsyncQueue.Enqueue(sqlExcuteModel);
+            }
             // With wait true, statements build up until more than 200 are queued, then all run
             // together. With wait false, the queue is flushed at once, taking earlier waiting
             // statements with it.
@@ -200,12 +207,16 @@ namespace BalancePubLib.DAL
                                 tran = cnn.BeginTransaction();
                                 // Another flush task may already have drained the queue, so this
                                 // one may find nothing to do.
-                                if (_sqlLiteAsyncQueue.Count <= 0)
+                                SqlExcuteLazyingModel sqlModel;
+                                lock (_sqlLiteAsyncQueue)
                                 {
-                                    tran.Dispose();
-                                    return;
+                                    if (_sqlLiteAsyncQueue.Count <= 0)
+                                    {
+                                        tran.Dispose();
+                                        return;
+                                    }
+                                    sqlModel = _sqlLiteAsyncQueue.Dequeue() as SqlExcuteLazyingModel;
                                 }
-                                SqlExcuteLazyingModel sqlModel = _sqlLiteAsyncQueue.Dequeue() as SqlExcuteLazyingModel;
                                 while (sqlModel != null)
                                 {
                                     string sql = sqlModel.Sql;
@@ -222,18 +233,24 @@ namespace BalancePubLib.DAL
                                     SetSQLiteParametersForCommand(cmd, cmdParams);
                                     try
                                     {
-                                        // A failing statement is skipped silently and the rest of
-                                        // the batch still commits.
+                                        // A failing statement is logged and skipped, and the rest
+                                        // of the batch still commits.
                                         cmd.ExecuteNonQuery();
                                     }
-                                    catch (Exception) { }
+                                    catch (Exception ex)
+                                    {
+                                        LogHelper.WriteErrorLog(string.Format("延迟执行sql语句异常，异常信息：{0} sql语句：[{1}]", ex.Message, sql));
+                                    }
                                     cmd.Parameters.Clear();
                                     // Statements enqueued while this loop runs are taken into the
                                     // same transaction.
-                                    if (_sqlLiteAsyncQueue.Count > 0)
+                                    lock (_sqlLiteAsyncQueue)
                                     {
-                                        sqlModel = _sqlLiteAsyncQueue.Dequeue() as SqlExcuteLazyingModel;
-                                        continue;
+                                        if (_sqlLiteAsyncQueue.Count > 0)
+                                        {
+                                            sqlModel = _sqlLiteAsyncQueue.Dequeue() as SqlExcuteLazyingModel;
+                                            continue;
+                                        }
                                     }
                                     sqlModel = null;
                                 }
@@ -259,7 +276,10 @@ namespace BalancePubLib.DAL
                     }
                 });
                 // 之前尚未完成的执行可能已取走本次的结束标记，等待时一并等待
-                _layzingTask = _layzingTask == null || _layzingTask.IsCompleted ? flush : Task.WhenAll(_layzingTask, flush);
+                lock (_sqlLiteAsyncQueue)
+                {
+                    _layzingTask = _layzingTask == null || _layzingTask.IsCompleted ? flush : Task.WhenAll(_layzingTask, flush);
+                }
             }
         }
 

@@ -46,6 +46,11 @@ namespace BalancePubLib.Model
                 {
                     _current = new ClientUserContext() { Account = new ClientParamAccount(), Host = new HostParam(), Successed = false };
                 }
+                // Host is also created here when Current was replaced through the setter.
+                if (_current.Host == null)
+                {
+                    _current.Host = new HostParam();
+                }
                 // Settings load from the database only once a tenant is known and only until
                 // Successed is set; before login only the host fallbacks below run.
                 if (SqlLiteHelper != null && SqlLiteHelper.TenantId > 0 && !_current.Successed)
@@ -87,11 +92,6 @@ namespace BalancePubLib.Model
                     // Set even if some loads returned defaults, so a failed read is not retried on
                     // later calls.
                     _current.Successed = true;
-                }
-                // Host is also created here when Current was replaced through the setter.
-                if (_current.Host == null)
-                {
-                    _current.Host = new HostParam();
                 }
                 // Passport address order: stored value, then priority address, then handshake
                 // address.
@@ -787,6 +787,12 @@ namespace BalancePubLib.Model
                     if (property.PropertyType.Equals(typeof(bool)) || property.PropertyType.Equals(typeof(bool?)))
                     {
                         val = val != null && val.Equals(true) ? "Y" : (val != null && val.Equals(false) ? "N" : "");
+                    }
+                    if (val is Color)
+                    {
+                        //与读取时的"r,g,b"格式一致，未设置的颜色存空
+                        var color = (Color)val;
+                        val = color.IsEmpty ? "" : string.Format("{0},{1},{2}", color.R, color.G, color.B);
                     }
                     if (async)
                     {

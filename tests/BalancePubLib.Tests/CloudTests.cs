@@ -1,5 +1,8 @@
 using System;
 using System.Linq;
+using System.Net;
+using System.Text;
+using System.Threading.Tasks;
 using BalancePubLib.BLL;
 using BalancePubLib.DAL;
 using BalancePubLib.Enums;
@@ -85,6 +88,36 @@ namespace BalancePubLib.Tests
             var messages = login.GetRotationChart().List;
             Assert.Equal(new[] { "系统维护通知", "新功能上线" }, messages.Select(f => f.Title));
             Assert.Equal("upload/message/2.png", messages[1].ImageUrl);
+
+            // 登录进行中的调用等登录完成后再访问接口
+            ClientUserContext.CurrentAccount.OnlineLoginStatus = OnlineLoginStatus.LoggingIn;
+            var loggedIn = Task.Delay(300).ContinueWith(_ => ClientUserContext.CurrentAccount.OnlineLoginStatus = OnlineLoginStatus.Successed);
+            Assert.Equal("2.0.0.0", login.ToolLowestVersion(ToolType.ElectronicScale2));
+            loggedIn.Wait();
+
+            // 网关返回的不是JSON：按连接失败处理，不向调用方抛出
+            var gateway = new HttpListener();
+            gateway.Prefixes.Add("http://127.0.0.1:18097/");
+            gateway.Start();
+            gateway.BeginGetContext(ar =>
+            {
+                var context = gateway.EndGetContext(ar);
+                byte[] page = Encoding.UTF8.GetBytes("<html>502 Bad Gateway</html>");
+                context.Response.StatusCode = 502;
+                context.Response.OutputStream.Write(page, 0, page.Length);
+                context.Response.Close();
+            }, null);
+            var savedHost = HttpHelper.WebApiHost;
+            HttpHelper.WebApiHost = "http://127.0.0.1:18097/";
+            try
+            {
+                Assert.Equal("", login.ToolLowestVersion(ToolType.ElectronicScale2));
+            }
+            finally
+            {
+                HttpHelper.WebApiHost = savedHost;
+                gateway.Close();
+            }
         }
 
         [Fact]

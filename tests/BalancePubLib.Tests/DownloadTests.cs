@@ -93,6 +93,17 @@ namespace BalancePubLib.Tests
             bll.Down(new DownSetting { DownType = typeof(VendorsResponse), DownConfiguration = new DownloadRequest { RequestCount = 1 } });
             Assert.Equal(3, Count("Categories"));
             Assert.Equal(3, Count("Vendors"));
+
+            // 花色与尺码共用一份下载配置：花色翻页不影响尺码的起始ID
+            StandIns.Cloud("upsert", "{\"List\":\"ItemSizes\",\"Row\":{\"Id\":5,\"TenantId\":1001,\"Code\":\"Z00\",\"Name\":\"中果\",\"TypeId\":1,\"Ts\":3}}");
+            SqlLiteDal.ExcuteSQL("delete from ItemColors; delete from ItemSizes");
+            var steps = bll.GetDownList();
+            steps.First(f => f.DownType == typeof(ItemColorsResponse)).DownConfiguration.RequestCount = 1;
+            bll.Down(steps.First(f => f.DownType == typeof(ItemColorsResponse)));
+            bll.Down(steps.First(f => f.DownType == typeof(ItemSizesResponse)));
+            Assert.Equal(2, Count("ItemColors"));
+            Assert.Equal(3, Count("ItemSizes"));
+            SqlLiteDal.ExcuteSQL("delete from ItemSizes where Id=5");
         }
 
         [Fact]

@@ -2,7 +2,9 @@ using System;
 using System.Data;
 using System.Data.SQLite;
 using System.IO;
+using System.Drawing;
 using System.Linq;
+using System.Threading.Tasks;
 using BalancePubLib.BLL;
 using BalancePubLib.DAL;
 using BalancePubLib.Model;
@@ -50,6 +52,8 @@ namespace BalancePubLib.Tests
             Assert.Equal((byte?)2, colors[0].Type);
             Assert.Equal("红", SqlLiteDal.GetModel<ItemColor>("select * from ItemColors where Code={0}", "01").Name);
             Assert.Null(SqlLiteDal.GetModel<ItemColor>("select * from ItemColors where Code={0}", "99"));
+            Assert.Equal(1, SqlLiteDal.GetModel<int>("select count(*) from ItemColors"));
+            Assert.Equal(0, SqlLiteDal.GetModel<int>("select Id from ItemColors where Code={0}", "99"));
             // 有参数但语句中没有占位符
             Assert.Throws<Exception>(() => SqlLiteDal.GetSingle("select count(*) from ItemColors", 1));
         }
@@ -74,6 +78,19 @@ namespace BalancePubLib.Tests
             Assert.Equal(PosLoginType.Normal, back.LoginType);
             Assert.Equal("7", ClientUserContext.Get<ClientParamAccount, string>(f => f.LastLoginBranch, true));
             Assert.Equal("", ClientUserContext.Get<HostParam, string>(f => f.RabbitPushServer, true));
+
+            // 颜色按读取时的"r,g,b"格式保存
+            ClientUserContext.Set(new LabelColorParam { Back = Color.FromArgb(255, 0, 0) });
+            Assert.Equal(Color.FromArgb(255, 0, 0).ToArgb(), ClientUserContext.Get<LabelColorParam>().Back.ToArgb());
+
+            // 已有租户时通过setter换上新的实例
+            ClientUserContext.Current = new ClientUserContext();
+            Assert.NotNull(ClientUserContext.CurrentHost);
+        }
+
+        public class LabelColorParam
+        {
+            public Color Back { get; set; }
         }
 
         [Fact]
@@ -84,6 +101,23 @@ namespace BalancePubLib.Tests
             Assert.Equal("none", SqlLiteDal.SqlLiteHelper.GetSysParm(key, "none", false));
             SqlLiteDal.SqlLiteHelper.LayzingCommit();
             Assert.Equal("v1", SqlLiteDal.SqlLiteHelper.GetSysParm(key));
+
+            // 多个线程同时入队
+            Parallel.For(0, 4, t =>
+            {
+                for (int i = 0; i < 300; i++)
+                {
+                    SqlLiteDal.SqlLiteHelper.SetSysParmAsync(key + "_" + t + "_" + i, "v", "Settings");
+                }
+            });
+            SqlLiteDal.SqlLiteHelper.LayzingCommit();
+            Assert.Equal(1200L, SqlLiteDal.GetSingle("select count(*) from SysParms where KeyId like {0}", key + "_%"));
+
+            // 失败的语句记入错误日志
+            SqlLiteDal.ExecuteSqlAsync("insert into Missing" + key + " values(1)");
+            SqlLiteDal.SqlLiteHelper.LayzingCommit();
+            string errorLog = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Log", DateTime.Now.ToString("yyyyMMdd") + ".Error.txt");
+            Assert.Contains("Missing" + key, File.ReadAllText(errorLog));
         }
 
         [Fact]

@@ -43,6 +43,7 @@ namespace BalancePubLib.Tests
             Assert.Equal(1, FuncHelper.CompareVersion("2.10.0", "2.9.9"));
             Assert.Equal(-1, FuncHelper.CompareVersion("2.1.3", "2.2"));
             Assert.Equal(1, FuncHelper.CompareVersion("2.1.3", "2.1"));
+            Assert.Equal(-1, FuncHelper.CompareVersion("2.1", "2.1.3"));
             // 非数字的版本段视为更小
             Assert.Equal(-1, FuncHelper.CompareVersion("2.x", "2.1"));
         }

@@ -2,7 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Text;
+using System.Threading.Tasks;
 using BalancePubLib.BLL;
 using BalancePubLib.DAL;
 using BalancePubLib.Model;
@@ -90,6 +93,25 @@ namespace BalancePubLib.Tests
 
             Assert.False(SocketClientHelper.Send("127.0.0.1", 18099, packets, ref errMsg));
             Assert.StartsWith("连接失败", errMsg);
+
+            // 设备收下数据包却不应答：超时后失败，不一直等待
+            var silent = new TcpListener(IPAddress.Loopback, 0);
+            silent.Start();
+            try
+            {
+                int port = ((IPEndPoint)silent.LocalEndpoint).Port;
+                var sending = Task.Run(() =>
+                {
+                    string message = "";
+                    return SocketClientHelper.Send("127.0.0.1", port, packets, ref message, 500);
+                });
+                Assert.True(sending.Wait(10000));
+                Assert.False(sending.Result);
+            }
+            finally
+            {
+                silent.Stop();
+            }
         }
 
         [Fact]
