@@ -39,8 +39,7 @@ namespace BalancePubLib.BLL
                 try
                 {
                     errMsg = "";
-                    // Closes a socket still connected from an earlier call before the field is
-                    // replaced.
+                    // Closes the socket left from an earlier call before the field is replaced.
                     Dispose(true);
                     clientSocket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
                     // A malformed or null address throws here, lands in the general catch and
