@@ -435,11 +435,11 @@ namespace BalancePubLib.BLL
             GetClientInfo(result);
 
             ClientUserContext.SetAsync<ClientParamSale, string>(f => f.ClientCode, result.ClientCode);
-            DateTime tempTime = DateTime.Now;
-            if (!DateTime.TryParse(result.BillDate + " " + result.Time, out tempTime))
+            DateTime parsedTime = DateTime.Now;
+            if (!DateTime.TryParse(result.BillDate + " " + result.Time, out parsedTime))
                 throw new ApplicationException("服务端日期错误，请重试登录！");
             ClientUserContext.SetSyncCommit();
-            serverDate = tempTime;
+            serverDate = parsedTime;
             return true;
         }
         /// <summary>
@@ -464,11 +464,11 @@ namespace BalancePubLib.BLL
         /// </summary>
         private void DeleteLogMonthAgo()
         {
-            string strLogFile = Application.StartupPath + "\\Log";
+            string logDirectory = Application.StartupPath + "\\Log";
 
-            if (Directory.Exists(strLogFile))
+            if (Directory.Exists(logDirectory))
             {
-                DirectoryInfo dir = new System.IO.DirectoryInfo(strLogFile);
+                DirectoryInfo dir = new System.IO.DirectoryInfo(logDirectory);
                 foreach (FileInfo f in dir.GetFiles())
                 {
                     DateTime dt = f.CreationTime;
@@ -486,12 +486,12 @@ namespace BalancePubLib.BLL
         /// <param name="res"></param>
         private void GetClientInfo(ClientInfoResponse res)
         {
-            string hhhh = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
+            string now = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
             res.OffTimeLimit = ClientUserContext.CurrentAccount.OffTimeLimit.ToString();
             if (string.IsNullOrEmpty(res.BillDate))
             {
-                res.BillDate = hhhh.Substring(0, 10);
-                res.Time = hhhh.Substring(11);
+                res.BillDate = now.Substring(0, 10);
+                res.Time = now.Substring(11);
             }
             string clientCode = ClientUserContext.Current.Sale.ClientCode;
             if (string.IsNullOrEmpty(res.ClientCode))
