@@ -107,8 +107,7 @@ namespace BalancePubLib.BLL
         private LoginResponse ExcuteOnLineLogin(LoginRequest request)
         {
             bool isError = false;
-            var result = HttpHelper.Request<LoginResponse>(request.GetApiName(), request, timeout: 45 * 1000, getCodeMessage: true, isError: out isError);
-            return result;
+            return HttpHelper.Request<LoginResponse>(request.GetApiName(), request, timeout: 45 * 1000, getCodeMessage: true, isError: out isError);
         }
         /// <summary>
         /// 转换密文密码
