@@ -488,7 +488,7 @@ namespace BalancePubLib.BLL
         public string TripleDESEncrypt(string strData)
         {
             var result = string.Empty;
-            var indes = new TripleDESCryptoServiceProvider()
+            var encryptor = new TripleDESCryptoServiceProvider()
             {
                 Key = Convert.FromBase64String(ClientCloudUtil.customKey),
                 IV = Convert.FromBase64String(ClientCloudUtil.customIV),
@@ -496,14 +496,14 @@ namespace BalancePubLib.BLL
                 Padding = PaddingMode.PKCS7
             }.CreateEncryptor();
             byte[] buffer = new ASCIIEncoding().GetBytes(strData);
-            using (var fromMomory = new MemoryStream())
-            using (var toDencrypted = new CryptoStream(fromMomory, indes, CryptoStreamMode.Write))
+            using (var memory = new MemoryStream())
+            using (var cryptoStream = new CryptoStream(memory, encryptor, CryptoStreamMode.Write))
             {
-                toDencrypted.Write(buffer, 0, buffer.Length);
-                toDencrypted.FlushFinalBlock();
-                result = Convert.ToBase64String(fromMomory.ToArray());
-                fromMomory.Close();
-                toDencrypted.Close();
+                cryptoStream.Write(buffer, 0, buffer.Length);
+                cryptoStream.FlushFinalBlock();
+                result = Convert.ToBase64String(memory.ToArray());
+                memory.Close();
+                cryptoStream.Close();
             }
             return result;
         }
@@ -520,15 +520,15 @@ namespace BalancePubLib.BLL
             tripDES.IV = Convert.FromBase64String(ClientCloudUtil.customIV);
             tripDES.Mode = CipherMode.ECB;
             tripDES.Padding = PaddingMode.PKCS7;
-            using (var myDesTran = tripDES.CreateDecryptor(tripDES.Key, tripDES.IV))
-            using (var memoryToRecipe = new MemoryStream(Convert.FromBase64String(data)))
-            using (var toDecrypted = new CryptoStream(memoryToRecipe, myDesTran, CryptoStreamMode.Read))
-            using (var readToEnd = new StreamReader(toDecrypted, Encoding.ASCII))
+            using (var decryptor = tripDES.CreateDecryptor(tripDES.Key, tripDES.IV))
+            using (var memory = new MemoryStream(Convert.FromBase64String(data)))
+            using (var cryptoStream = new CryptoStream(memory, decryptor, CryptoStreamMode.Read))
+            using (var reader = new StreamReader(cryptoStream, Encoding.ASCII))
             {
-                result = readToEnd.ReadToEnd();
-                readToEnd.Close();
-                toDecrypted.Close();
-                memoryToRecipe.Close();
+                result = reader.ReadToEnd();
+                reader.Close();
+                cryptoStream.Close();
+                memory.Close();
             }
             return result;
         }
