@@ -1003,8 +1003,8 @@ namespace BalancePubLib.BLL
         {
             // The table list is read once, before any of the creates below. Each create is guarded
             // by its own name, so a stale list does no harm here.
-            string sCheckNO = @"SELECT name FROM sqlite_master where type = 'table' order by name";
-            List<string> lTable = SqlLiteDal.GetList<string>(sCheckNO);
+            string tableListSql = @"SELECT name FROM sqlite_master where type = 'table' order by name";
+            List<string> tableNames = SqlLiteDal.GetList<string>(tableListSql);
             //本地派发市场传过来的商品主档信息
             string sSQL = @"
                 create table if not exists t_bd_item_info (
@@ -1024,7 +1024,7 @@ namespace BalancePubLib.BLL
             ";
             // The CREATE INDEX statements in this batch have no "if not exists". Running them only
             // when the table is missing keeps them from failing on a second start.
-            if (!lTable.Contains("t_bd_item_info"))
+            if (!tableNames.Contains("t_bd_item_info"))
             {
                 SqlLiteDal.ExcuteSQL(sSQL);
             }
@@ -1044,7 +1044,7 @@ namespace BalancePubLib.BLL
                 CREATE INDEX t_pub_plan_detail_index_1 on t_pub_plan_detail(rule_val);
             ";
             // Guarded for the same reason: the batch carries a plain CREATE INDEX on rule_val.
-            if (!lTable.Contains("t_pub_plan_detail"))
+            if (!tableNames.Contains("t_pub_plan_detail"))
             {
                 SqlLiteDal.ExcuteSQL(sSQL);
             }
@@ -1072,7 +1072,7 @@ namespace BalancePubLib.BLL
             ";
             // t_pub_plan_detail_b is created only when its name is absent from sqlite_master. An
             // existing table keeps whatever layout it has.
-            if (!lTable.Contains("t_pub_plan_detail_b"))
+            if (!tableNames.Contains("t_pub_plan_detail_b"))
             {
                 SqlLiteDal.ExcuteSQL(sSQL);
             }
@@ -1136,7 +1136,7 @@ namespace BalancePubLib.BLL
             ";
             // t_pub_plan_master has no column upgrades here, so an existing table is left exactly
             // as found.
-            if (!lTable.Contains("t_pub_plan_master"))
+            if (!tableNames.Contains("t_pub_plan_master"))
             {
                 SqlLiteDal.ExcuteSQL(sSQL);
             }
@@ -1151,7 +1151,7 @@ namespace BalancePubLib.BLL
                     constraint PK_t_pub_plan_RULE primary key(rule_no,range_flag)
                 );
             ";
-            if (!lTable.Contains("t_pub_plan_rule"))
+            if (!tableNames.Contains("t_pub_plan_rule"))
             {
                 SqlLiteDal.ExcuteSQL(sSQL);
             }
@@ -1175,7 +1175,7 @@ namespace BalancePubLib.BLL
                     constraint PK_t_pub_plan_sendext primary key(plan_no,row_id) 
                 );
             ";
-            if (!lTable.Contains("t_pub_plan_sendext"))
+            if (!tableNames.Contains("t_pub_plan_sendext"))
             {
                 SqlLiteDal.ExcuteSQL(sSQL);
             }
@@ -1186,7 +1186,7 @@ namespace BalancePubLib.BLL
                     constraint PK_t_rm_gift_type primary key(gift_type_id)
                 );
             ";
-            if (!lTable.Contains("t_rm_gift_type"))
+            if (!tableNames.Contains("t_rm_gift_type"))
             {
                 SqlLiteDal.ExcuteSQL(sSQL);
             }
@@ -1199,7 +1199,7 @@ namespace BalancePubLib.BLL
                     constraint pk_t_sys_system primary key (branch_no,sys_var_id)
                 );
             ";
-            if (!lTable.Contains("t_sys_system"))
+            if (!tableNames.Contains("t_sys_system"))
             {
                 SqlLiteDal.ExcuteSQL(sSQL);
             }
@@ -1614,10 +1614,10 @@ namespace BalancePubLib.BLL
                 string commandText = @"select sql from sqlite_master where name={0} and type='table'";
                 // The table name is passed as an argument to the helper's {0} placeholder instead
                 // of being pasted into the text.
-                object sResult = SqlLiteDal.GetSingle(commandText, tableName);
-                if (sResult != null && !sResult.Equals(System.DBNull.Value))
+                object value = SqlLiteDal.GetSingle(commandText, tableName);
+                if (value != null && !value.Equals(System.DBNull.Value))
                 {
-                    sSQL = sResult.ToString();
+                    sSQL = value.ToString();
                 }
             }
             catch
@@ -1631,12 +1631,12 @@ namespace BalancePubLib.BLL
             bool bRet = false;
             try
             {
-                DataTable sTable = SqlLiteDal.ExcuteSql(string.Format("PRAGMA table_info({0})", tableName));
-                if (sTable != null && sTable.Rows.Count > 0)
+                DataTable tableInfo = SqlLiteDal.ExcuteSql(string.Format("PRAGMA table_info({0})", tableName));
+                if (tableInfo != null && tableInfo.Rows.Count > 0)
                 {
                     // The comparison is ordinal and case-sensitive: "status" does not match
                     // "Status".
-                    bRet = sTable.Rows.OfType<DataRow>().Any(r => r["name"].ToString().Equals(columnName));
+                    bRet = tableInfo.Rows.OfType<DataRow>().Any(r => r["name"].ToString().Equals(columnName));
                 }
             }
             catch (Exception)
