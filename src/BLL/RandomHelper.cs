@@ -37,8 +37,8 @@ namespace BalancePubLib.BLL
         /// <param name="toUpper">是否转为大写</param>
         public static string CreateSign(SortedDictionary<string, string> model, string key, bool toUpper)
         {
-            string text = string.Join("&", model.Where(f => !string.IsNullOrEmpty(f.Value)).Select(f => f.Key + "=" + f.Value)) + "&key=" + key;
-            string sign = EncryptHelper.MD5Encrypt(text);
+            string signSource = string.Join("&", model.Where(f => !string.IsNullOrEmpty(f.Value)).Select(f => f.Key + "=" + f.Value)) + "&key=" + key;
+            string sign = EncryptHelper.MD5Encrypt(signSource);
             return toUpper ? sign.ToUpper() : sign;
         }
     }
