@@ -4,7 +4,6 @@ using BalancePubLib.Common;
 namespace BalancePubLib.BLL;
 
 using System;
-using System.Text;
 using System.Windows.Forms;
 using Model;
 using Model.MemberDto;
