@@ -31,8 +31,8 @@ namespace BalancePubLib.BLL
         public bool Down(DownSetting setting)
         {
             // A timestamp of 0 asks for a full download. The import calls also read
-            // request.Timestamp == 0 as their full-download flag. Shared configurations such as d1
-            // get this reset as well.
+            // request.Timestamp == 0 as their full-download flag. Shared configurations such as
+            // GetDownList's sharedRequest get this reset as well.
             if (GloabConfig.IsDownLoadAll) setting.DownConfiguration.Timestamp = 0;
             lock (singleDownLoadObj)
             {
@@ -344,8 +344,8 @@ namespace BalancePubLib.BLL
         public List<DownSetting> GetDownList()
         {
             LogHelper.WriteErrorLog($"下载设备：{GloabConfig.IsAndroid}");
-            // d1 is one object shared by colours, sizes and payments.
-            var d1 = new DownloadRequest()
+            // sharedRequest is one object shared by colours, sizes and payments.
+            var sharedRequest = new DownloadRequest()
             {
                 StartId = 0,
                 RequestCount = 100,
@@ -418,7 +418,7 @@ namespace BalancePubLib.BLL
             {
                 ShowName = "商品花色",
                 DownType = typeof(ItemColorsResponse),
-                DownConfiguration = d1,
+                DownConfiguration = sharedRequest,
                 Percent = 5,
                 OrderIndex = ++order
             });
@@ -426,7 +426,7 @@ namespace BalancePubLib.BLL
             {
                 ShowName = "商品尺码",
                 DownType = typeof(ItemSizesResponse),
-                DownConfiguration = d1,
+                DownConfiguration = sharedRequest,
                 Percent = 5,
                 OrderIndex = ++order
             });
@@ -480,7 +480,7 @@ namespace BalancePubLib.BLL
                 {
                     ShowName = "支付方式",
                     DownType = typeof(PaymentsResponse),
-                    DownConfiguration = d1,
+                    DownConfiguration = sharedRequest,
                     Percent = 5,
                     OrderIndex = ++order
                 });
@@ -552,7 +552,7 @@ namespace BalancePubLib.BLL
                 OrderIndex = ++order
             });
 
-            var d2 = new DownloadRequest()
+            var itemsRequest = new DownloadRequest()
             {
                 StartId = 0,
                 RequestCount = 10000,
@@ -564,7 +564,7 @@ namespace BalancePubLib.BLL
             {
                 ShowName = "商品",
                 DownType = typeof(DownLoadToolItemsResponse),
-                DownConfiguration = d2,
+                DownConfiguration = itemsRequest,
                 Percent = 100 - setting.Sum(f => f.Percent),
                 OrderIndex = ++order
             });
