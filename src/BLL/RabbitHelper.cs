@@ -24,15 +24,15 @@ namespace BalancePubLib.BLL
             var branchId = logonUser.BranchId;
             var branchCode = logonUser.BranchCode;
             var clientCode = sale.ClientCode;
-            var nLog = ClientUserContext.CurrentHost;
+            var host = ClientUserContext.CurrentHost;
             // Without a push server address or user name, nothing is subscribed and the method
             // returns silently; an empty password is allowed. This test matches the one in
             // RabbitEngineStatus, so change both together.
-            if (nLog == null || string.IsNullOrEmpty(nLog.RabbitPushServer) || string.IsNullOrEmpty(nLog.PushServerUserName))
+            if (host == null || string.IsNullOrEmpty(host.RabbitPushServer) || string.IsNullOrEmpty(host.PushServerUserName))
             {
                 return;
             }
-            RabbitBuilder.CreateConnectionFactory(nLog.RabbitPushServer, nLog.PushServerUserName, nLog.PushServerPassword);
+            RabbitBuilder.CreateConnectionFactory(host.RabbitPushServer, host.PushServerUserName, host.PushServerPassword);
             var dataKey = Guid.NewGuid().ToString("N");//这里需要使用唯一的，不然会自动覆盖已有的队列
             // Example: tenant T1 and branch 003 give "star.scaleTransfer_T1_003_" followed by the
             // 32 hex digits of the "N" GUID format, so every call declares a fresh queue.
