@@ -266,7 +266,7 @@ namespace BalancePubLib.BLL
             }
             return FuncHelper.ExceptionHandle(() =>
             {
-                completeEvent?.Invoke((object)null, new ClientRabbitArgs()
+                completeEvent?.Invoke(null, new ClientRabbitArgs()
                 {
                     Data = jsonData,
                     PushDataType = PushDataTypeEnum.Settings
