@@ -63,22 +63,22 @@ namespace BalancePubLib.BLL
                     // The server can return a JSON null for "no data". This is checked before
                     // deserializing, and the caller gets null rather than an empty response.
                     if (json == "null") { return null; }
-                    TResponse _response = null;
+                    TResponse response = null;
                     // PubPlansRequest responses are read with Newtonsoft's JsonConvert. Every
                     // other type goes through JsonHelper.
                     if (request is PubPlansRequest)
                     {
-                        _response = JsonConvert.DeserializeObject<TResponse>(json);
+                        response = JsonConvert.DeserializeObject<TResponse>(json);
                     }
                     else
                     {
-                        _response = JsonHelper.DeserializeObject<TResponse>(json);
+                        response = JsonHelper.DeserializeObject<TResponse>(json);
                     }
                     // A LOGIN_INVALID response is only logged. It is still returned to the caller,
                     // who has to check Code and ErrorCode.
-                    if (_response != null && _response.Code == 1 && _response.ErrorCode == "LOGIN_INVALID")
-                        LogHelper.WriteErrorLog(_response.Message);
-                    return _response;
+                    if (response != null && response.Code == 1 && response.ErrorCode == "LOGIN_INVALID")
+                        LogHelper.WriteErrorLog(response.Message);
+                    return response;
                 }
                 else if (_downAsReponseDataType == ReponseDataType.ZlibBase64Common)
                 {
@@ -89,15 +89,15 @@ namespace BalancePubLib.BLL
                     request.PKV = ClientUserContext.Current.ClientUtil.PKV();
                     request.TenantCode= ClientUserContext.Current.ClientUtil.RequestTenantCode();
                     request.SessionKey= ClientUserContext.Current.ClientUtil.RequestSessionKey();
-                    var _zlibResponse = HttpHelper.Request<ZlibDownloadResponse>(apiName, request, timeout, true, out retryForLogin);
-                    if (_zlibResponse != null && _zlibResponse.Code == 1 && _zlibResponse.ErrorCode == "LOGIN_INVALID")
-                        LogHelper.WriteErrorLog(_zlibResponse.Message);
+                    var zlibResponse = HttpHelper.Request<ZlibDownloadResponse>(apiName, request, timeout, true, out retryForLogin);
+                    if (zlibResponse != null && zlibResponse.Code == 1 && zlibResponse.ErrorCode == "LOGIN_INVALID")
+                        LogHelper.WriteErrorLog(zlibResponse.Message);
 
                     // When Base64Data is null, execution falls through to ApiCallExecute below, so
                     // the same request is sent again to the plain endpoint.
-                    if (_zlibResponse.Base64Data != null)
+                    if (zlibResponse.Base64Data != null)
                     {
-                        byte[] buffer = Convert.FromBase64String(_zlibResponse.Base64Data);
+                        byte[] buffer = Convert.FromBase64String(zlibResponse.Base64Data);
                         buffer = ZLibCompressor.DeCompress(buffer);
                         return JsonHelper.DeserializeObject<TResponse>(new UTF8Encoding().GetString(buffer));
                     }
