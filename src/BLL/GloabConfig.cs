@@ -236,17 +236,17 @@ namespace BalancePubLib.BLL
                     // correct on systems whose default code page is a double-byte Chinese one. A
                     // single-byte result makes splitBytes[1] throw.
                     Byte[] splitBytes = System.Text.Encoding.Default.GetBytes(tempc);
-                    int str1 = splitBytes[0] - 160;
-                    int str2 = splitBytes[1] - 160;
-                    r += str1.ToString().PadLeft(2, '0') + str2.ToString().PadLeft(2, '0');
+                    int rowCode = splitBytes[0] - 160;
+                    int cellCode = splitBytes[1] - 160;
+                    r += rowCode.ToString().PadLeft(2, '0') + cellCode.ToString().PadLeft(2, '0');
 
                 }
                 else
                 {
-                    string str=ToSBC(tempc);
+                    string fullWidth=ToSBC(tempc);
                     // Characters missing from the table fall back to the code for the full-width
                     // question mark.
-                    r += (JSONObject[str]??JSONObject[ToSBC("?")])?.ToString();
+                    r += (JSONObject[fullWidth]??JSONObject[ToSBC("?")])?.ToString();
                 }
             }
             return r;
