@@ -296,21 +296,21 @@ namespace BalancePubLib.BLL
         /// </returns>
         public static int CompareVersion(string ver1, string ver2)
         {
-            var vers = ver1.Split('.');
-            var vers1 = ver2.Split('.');
-            for (var i = 0; i < vers.Length; i++)
+            var parts1 = ver1.Split('.');
+            var parts2 = ver2.Split('.');
+            for (var i = 0; i < parts1.Length; i++)
             {
-                if (i >= vers1.Length)
+                if (i >= parts2.Length)
                     return 1;
-                int result = 0, result1 = 0;
-                if (!int.TryParse(vers[i], out result) || !int.TryParse(vers1[i], out result1))
+                int number1 = 0, number2 = 0;
+                if (!int.TryParse(parts1[i], out number1) || !int.TryParse(parts2[i], out number2))
                     return -1;
-                if (result > result1)
+                if (number1 > number2)
                     return 1;
-                if (result < result1)
+                if (number1 < number2)
                     return -1;
             }
-            return vers.Length < vers1.Length ? -1 : 0;
+            return parts1.Length < parts2.Length ? -1 : 0;
         }
         #endregion
 
