@@ -239,12 +239,12 @@ namespace BalancePubLib.BLL
                     }
                 }
 
-                var menuClick = UtilHelper.GetEnumDescription(menu);
+                var menuName = UtilHelper.GetEnumDescription(menu);
                 strSql = @" insert into PosMenuClickStatistics(MenuId,MenuName,TenantId,ClickCount,FirstClickDate,LastClickDate,Remark) values(@MenuId,@MenuName,@TenantId,1,@FirstClickDate,@LastClickDate,@Remark)";
                 var dbParms1 = new SQLiteParameter[]
                 {
                 new SQLiteParameter("@MenuId",menuId),
-                new SQLiteParameter("@MenuName",menuClick),
+                new SQLiteParameter("@MenuName",menuName),
                 new SQLiteParameter("@TenantId",tenantId),
                 new SQLiteParameter("@FirstClickDate",now),
                 new SQLiteParameter("@LastClickDate",now),
