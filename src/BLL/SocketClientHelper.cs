@@ -44,10 +44,10 @@ namespace BalancePubLib.BLL
                     clientSocket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
                     // A malformed or null address throws here, lands in the general catch and
                     // returns false.
-                    IPAddress ip1 = IPAddress.Parse(ip);
+                    IPAddress ipAddress = IPAddress.Parse(ip);
                     try
                     {
-                        clientSocket.Connect(new IPEndPoint(ip1, port));
+                        clientSocket.Connect(new IPEndPoint(ipAddress, port));
                     }
                     catch (Exception ex)
                     {
@@ -72,14 +72,14 @@ namespace BalancePubLib.BLL
                     Dispose(true);
                     return true;
                 }
-                catch (ObjectDisposedException ex2)
+                catch (ObjectDisposedException disposedEx)
                 {
-                    errMsg = ex2.Message;
+                    errMsg = disposedEx.Message;
                     return false;
                 }
-                catch (SocketException sex)
+                catch (SocketException socketEx)
                 {
-                    errMsg = sex.Message;
+                    errMsg = socketEx.Message;
                     return false;
                 }
                 catch (Exception ex)
