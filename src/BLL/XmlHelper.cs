@@ -14,10 +14,10 @@ namespace BalancePubLib.BLL
         {
             var patrn = @"<boolean[^>]*>([^<]*)</boolean>";
             var reg = new Regex(patrn, RegexOptions.Multiline | RegexOptions.IgnoreCase);
-            var m0 = reg.Match(xmlStr);
-            if (m0.Groups.Count > 0)
+            var match = reg.Match(xmlStr);
+            if (match.Groups.Count > 0)
             {
-                return m0.Groups[1].Value;
+                return match.Groups[1].Value;
             }
             return "";
         }
