@@ -404,10 +404,10 @@ namespace BalancePubLib.Model
                 }
                 else if (property.PropertyType.Equals(typeof(byte)) || property.PropertyType.Equals(typeof(byte?)))
                 {
-                    byte intVal;
-                    if (byte.TryParse(value, out intVal))
+                    byte byteVal;
+                    if (byte.TryParse(value, out byteVal))
                     {
-                        result = intVal;
+                        result = byteVal;
                     }
                     else if (defaultValue != null)
                     {
@@ -428,10 +428,10 @@ namespace BalancePubLib.Model
                 }
                 else if (property.PropertyType.Equals(typeof(short)) || property.PropertyType.Equals(typeof(short?)))
                 {
-                    short intVal;
-                    if (short.TryParse(value, out intVal))
+                    short shortVal;
+                    if (short.TryParse(value, out shortVal))
                     {
-                        result = intVal;
+                        result = shortVal;
                     }
                     else if (defaultValue != null)
                     {
