@@ -608,12 +608,12 @@ namespace BalancePubLib.Model
                     if (typeof(TModel).Name.StartsWith("ClientParam"))//如果当前需要保存的参数是以"ClientParam"开头的参数名
                     {
                         var configName = typeof(TModel).Name.Replace("ClientParam", "");
-                        var obj = UtilHelper.GetFieldValue(Current, configName);//这些缓存数据一律以“ClientParam”开头，因此在类型名前添加ClientParam
-                        if (obj != null)
+                        var cachedParams = UtilHelper.GetFieldValue(Current, configName);//这些缓存数据一律以“ClientParam”开头，因此在类型名前添加ClientParam
+                        if (cachedParams != null)
                         {
-                            //此处需要特别的指出来，obj是保存到的全局变量这些字段，修改obj及其实际已经在更改到缓存中了，且缓存中的obj的字段属性已因obj的字段属性更改而保持同步更改到了，无需再次更新
+                            //此处需要特别的指出来，cachedParams是保存到的全局变量这些字段，修改cachedParams及其实际已经在更改到缓存中了，且缓存中的cachedParams的字段属性已因cachedParams的字段属性更改而保持同步更改到了，无需再次更新
                             var propertyValue = GetValue(property, value, null);
-                            UtilHelper.SetFieldValue(obj, key, propertyValue);
+                            UtilHelper.SetFieldValue(cachedParams, key, propertyValue);
                         }
                     }
                     if (ignoreTenant.HasValue)//租户ID
@@ -698,12 +698,12 @@ namespace BalancePubLib.Model
                     if (typeof(TModel).Name.StartsWith("ClientParam"))//如果当前需要保存的参数是以"ClientParam"开头的参数名
                     {
                         var configName = typeof(TModel).Name.Replace("ClientParam", "");
-                        var obj = UtilHelper.GetFieldValue(Current, configName);//这些缓存数据一律以“ClientParam”开头，因此在类型名前添加ClientParam
-                        if (obj != null)
+                        var cachedParams = UtilHelper.GetFieldValue(Current, configName);//这些缓存数据一律以“ClientParam”开头，因此在类型名前添加ClientParam
+                        if (cachedParams != null)
                         {
-                            //此处需要特别的指出来，obj是保存到的全局变量这些字段，修改obj及其实际已经在更改到缓存中了，且缓存中的obj的字段属性已因obj的字段属性更改而保持同步更改到了，无需再次更新
+                            //此处需要特别的指出来，cachedParams是保存到的全局变量这些字段，修改cachedParams及其实际已经在更改到缓存中了，且缓存中的cachedParams的字段属性已因cachedParams的字段属性更改而保持同步更改到了，无需再次更新
                             var propertyValue = GetValue(property, value, null);
-                            UtilHelper.SetFieldValue(obj, key, propertyValue);
+                            UtilHelper.SetFieldValue(cachedParams, key, propertyValue);
                         }
                     }
                     if (ignoreTenant.HasValue)//租户ID
