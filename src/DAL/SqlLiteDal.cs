@@ -156,8 +156,7 @@ namespace BalancePubLib.DAL
                 {
                     return default(T);
                 }
-                var result = (T)Convert.ChangeType(value, Nullable.GetUnderlyingType(typeof(T)) ?? typeof(T));
-                return result;
+                return (T)Convert.ChangeType(value, Nullable.GetUnderlyingType(typeof(T)) ?? typeof(T));
             }
             else
             {
@@ -310,8 +309,7 @@ namespace BalancePubLib.DAL
                     SQLiteCommand cmd = new SQLiteCommand(strSql, connection);
                     SetSQLiteParametersForCommand(cmd, cmdParams);
                     connection.Open();
-                    object obj = cmd.ExecuteScalar();
-                    return obj;
+                    return cmd.ExecuteScalar();
                 }
                 catch (SQLiteException e)
                 {
@@ -434,11 +432,11 @@ namespace BalancePubLib.DAL
                 // through unchanged.
                 if (parm.Value != null && parm.Value.GetType().IsEnum)
                 {
-                    object obj = Common.SIString.GetEnumValue(parm.Value.GetType(), parm.Value);
-                    if (obj.GetType().Equals(typeof(string)))//如果是string 类型 重置类型 重置值
+                    object storedValue = Common.SIString.GetEnumValue(parm.Value.GetType(), parm.Value);
+                    if (storedValue.GetType().Equals(typeof(string)))//如果是string 类型 重置类型 重置值
                     {
                         parm.DbType = DbType.String;
-                        parm.Value = obj;
+                        parm.Value = storedValue;
                     }
                 }
                 else if (parm.Value == null)
@@ -494,10 +492,10 @@ namespace BalancePubLib.DAL
                     SQLiteCommand cmd = new SQLiteCommand(strSql, connection);
                     SetSQLiteParametersForCommand(cmd, cmdParams);
                     connection.Open();
-                    DataTable dataSet = new DataTable();
+                    DataTable table = new DataTable();
                     SQLiteDataAdapter sda = new SQLiteDataAdapter(cmd);
-                    sda.Fill(dataSet);
-                    return dataSet;
+                    sda.Fill(table);
+                    return table;
                 }
                 catch (SQLiteException e)
                 {
@@ -513,7 +511,7 @@ namespace BalancePubLib.DAL
         /// <returns></returns>
         public static DataTable ExcuteSql(string sql)
         {
-            DataSet da = new DataSet();
+            DataSet dataSet = new DataSet();
             try
             {
                 using (SQLiteConnection conn = new SQLiteConnection(connectStr))
@@ -524,13 +522,13 @@ namespace BalancePubLib.DAL
                     }
                     SQLiteCommand command = new SQLiteCommand(sql, conn);
                     SQLiteDataAdapter sda = new SQLiteDataAdapter(command);
-                    sda.Fill(da);
+                    sda.Fill(dataSet);
                 }
                 // Returns only the first result set; SQL errors are logged and return null instead
                 // of throwing.
-                if (da != null && da.Tables.Count > 0)
+                if (dataSet != null && dataSet.Tables.Count > 0)
                 {
-                    return da.Tables[0];
+                    return dataSet.Tables[0];
                 }
                 return null;
             }
@@ -650,10 +648,10 @@ namespace BalancePubLib.DAL
         }
 
         /// <summary>
-        /// 根据sql语句cmdParms使用事务执行语句
+        /// 根据sql语句cmdParams使用事务执行语句
         /// </summary>
         /// <param name="strSql"></param>
-        /// <param name="cmdParms"></param>
+        /// <param name="cmdParams"></param>
         /// <param name="trans"></param>
         /// <returns></returns>
         public static int ExecuteSql(string strSql, SQLiteParameter[] cmdParams, SQLiteTransaction trans)
