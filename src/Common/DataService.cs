@@ -150,7 +150,7 @@ namespace BalancePubLib.Common
                         {
                             MQMsgManager.Instance.AddData(new Model.RabbitMsgModel<object>()
                             {
-                                PushDataType = 0,
+                                PushDataType = (int)PushDataType.Item,
                                 Operator = PushOperateType.Update.ToString()
                             });
                             LogHelper.WriteInfoLog("一小时内有没有下载数据,自动增量下载数据");
