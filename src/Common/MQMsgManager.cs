@@ -112,15 +112,15 @@ namespace BalancePubLib.Common
                 {
                     LogHelper.WriteInfoLog($"开始处理队列消息");
 
-                    List<RabbitMsgModel<object>> tempRes = new List<RabbitMsgModel<object>>();
+                    List<RabbitMsgModel<object>> messages = new List<RabbitMsgModel<object>>();
                     while (true)
                     {
                         if (!this._msgQueue.TryDequeue(out RabbitMsgModel<object> item))
                             break;
-                        tempRes.Add(item);
+                        messages.Add(item);
                     }
 
-                    var msgTypes = tempRes.GroupBy(a => a.PushDataType);
+                    var msgTypes = messages.GroupBy(a => a.PushDataType);
                     foreach (var group in msgTypes)
                     {
                         switch (group.Key)
@@ -194,9 +194,9 @@ namespace BalancePubLib.Common
             {
                 try
                 {
-                    var tlog = JsonConvert.SerializeObject(rabbitMsg);
-                    LogHelper.WriteInfoLog($"处理传秤单：" + tlog);
-                    SqlLiteHelper.InsertTransferNo(tlog);
+                    var messageJson = JsonConvert.SerializeObject(rabbitMsg);
+                    LogHelper.WriteInfoLog($"处理传秤单：" + messageJson);
+                    SqlLiteHelper.InsertTransferNo(messageJson);
                 }
                 catch (Exception ex)
                 {
