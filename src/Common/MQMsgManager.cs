@@ -47,7 +47,7 @@ namespace BalancePubLib.Common
 
         public MQMsgManager()
         {
-            _timer = new System.Threading.Timer(HandleMsgCallback, null, 10 * 1000, -1);
+            _timer = new System.Threading.Timer(HandleMsgCallback, null, 10 * 1000, Timeout.Infinite);
             _transferBll = new BalancePubLib.BLL.TransferBll();
             _loginBLL = new LoginBLL();
         }
@@ -175,7 +175,7 @@ namespace BalancePubLib.Common
             {
                 try
                 {
-                    this._timer.Change(_dueTime, -1);
+                    this._timer.Change(_dueTime, Timeout.Infinite);
                 }
                 catch (ObjectDisposedException)
                 {
