@@ -61,9 +61,9 @@ namespace BalancePubLib.Common
             cript.Key = GetLegalKey(cript, key);
             cript.IV = GetLegalIV(cript);
             ICryptoTransform transform = cript.CreateEncryptor();
-            CryptoStream crdtoStmWrit = new CryptoStream(memStream, transform, CryptoStreamMode.Write);
-            crdtoStmWrit.Write(srceByte, 0, srceByte.Length);
-            crdtoStmWrit.FlushFinalBlock();
+            CryptoStream cryptoStream = new CryptoStream(memStream, transform, CryptoStreamMode.Write);
+            cryptoStream.Write(srceByte, 0, srceByte.Length);
+            cryptoStream.FlushFinalBlock();
             // ToArray still works after Close, which is why the buffer is read after closing.
             memStream.Close();
             return Convert.ToBase64String(memStream.ToArray());
@@ -84,8 +84,8 @@ namespace BalancePubLib.Common
             cript.Key = GetLegalKey(cript, key);
             cript.IV = GetLegalIV(cript);
             ICryptoTransform transform = cript.CreateDecryptor();
-            CryptoStream crdtoStmWrit = new CryptoStream(memStream, transform, CryptoStreamMode.Read);
-            StreamReader strmReader = new StreamReader(crdtoStmWrit);
+            CryptoStream cryptoStream = new CryptoStream(memStream, transform, CryptoStreamMode.Read);
+            StreamReader strmReader = new StreamReader(cryptoStream);
             return strmReader.ReadToEnd();
         }
 
