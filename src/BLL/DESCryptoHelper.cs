@@ -96,7 +96,7 @@ namespace BalancePubLib.BLL
             {
                 var sKey = "AES_KEY_PLACEHOLDER";
                 var secretIV = "AES_IV_PLACEHOLDER";
-                var encryptor = new AesCryptoServiceProvider
+                var decryptor = new AesCryptoServiceProvider
                 {
                     BlockSize = 128,
                     KeySize = 256,
@@ -106,8 +106,7 @@ namespace BalancePubLib.BLL
                     IV = System.Text.Encoding.UTF8.GetBytes(secretIV)
                 }.CreateDecryptor();
                 var buffer = Convert.FromBase64String(aStrString);
-                var retVal = System.Text.Encoding.UTF8.GetString(encryptor.TransformFinalBlock(buffer, 0, buffer.Length));
-                return retVal;
+                return System.Text.Encoding.UTF8.GetString(decryptor.TransformFinalBlock(buffer, 0, buffer.Length));
             }
             catch (Exception)
             {
@@ -125,7 +124,7 @@ namespace BalancePubLib.BLL
                 {
                     return string.Empty;
                 }
-                var encyptor = new AesCryptoServiceProvider
+                var encryptor = new AesCryptoServiceProvider
                 {
                     BlockSize = 128,
                     KeySize = 256,
@@ -137,11 +136,9 @@ namespace BalancePubLib.BLL
 
                 var aBShuffleData = System.Text.Encoding.UTF8.GetBytes(aStrString);
 
-                aBShuffleData = encyptor.TransformFinalBlock(aBShuffleData, 0, aBShuffleData.Length);
+                aBShuffleData = encryptor.TransformFinalBlock(aBShuffleData, 0, aBShuffleData.Length);
 
-                var encryptedString = Convert.ToBase64String(aBShuffleData);
-
-                return encryptedString;
+                return Convert.ToBase64String(aBShuffleData);
             }
             catch (Exception)
             {
