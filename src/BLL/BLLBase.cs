@@ -54,7 +54,7 @@ namespace BalancePubLib.BLL
         /// </summary>
         /// <typeparam name="T">后台返回数据类型</typeparam>
         /// <param name="apiRequest">请求数据参数</param>
-        /// <param name="timeOut">接口超时时间 单位s</param>
+        /// <param name="timeOut">接口超时时间 单位ms</param>
         /// <param name="hasHandledCustomException">自定义异常返回null 否则异常直接向外抛出</param>
         /// <param name="isTimeOut">out参数用于判断是否网络超时异常</param>
         /// <returns>服务器API返回的数据</returns>
@@ -119,7 +119,7 @@ namespace BalancePubLib.BLL
         /// </summary>
         /// <typeparam name="T">返回数据类型</typeparam>
         /// <param name="apiRequest">请求参数</param>
-        /// <param name="timeOut">接口超时时间 单位s</param>
+        /// <param name="timeOut">接口超时时间 单位ms</param>
         /// <param name="hasHandledCustomException">自定义异常返回null 否则异常直接向外抛出</param>
         /// <param name="isTimeOut">out参数用于判断是否网络超时异常</param>
         /// <returns>返回对象值</returns>
